@@ -307,7 +307,7 @@ public class DatabaseUsage : MonoBehaviour {
 		else if( !FacebookAndroid.getSessionPermissions().Contains( "publish_stream" ) || !FacebookAndroid.getSessionPermissions().Contains( "publish_actions" ))
 		{
 			string[] publishPermissions = new string[] { "publish_actions" };
-			FacebookAndroid.reauthorizeWithPublishPermissions( publishPermissions, FacebookSessionDefaultAudience.Everyone );
+			FacebookAndroid.reauthorizeWithPublishPermissions( publishPermissions, FacebookSessionDefaultAudience.EVERYONE );
 		}
 		else
 		{
@@ -341,7 +341,7 @@ public class DatabaseUsage : MonoBehaviour {
 		else if( !FacebookAndroid.getSessionPermissions().Contains( "publish_stream" ) || !FacebookAndroid.getSessionPermissions().Contains( "publish_actions" ))
 		{
 			string[] publishPermissions = new string[] { "publish_actions" };
-			FacebookAndroid.reauthorizeWithPublishPermissions( publishPermissions, FacebookSessionDefaultAudience.Everyone );
+			FacebookAndroid.reauthorizeWithPublishPermissions( publishPermissions, FacebookSessionDefaultAudience.EVERYONE );
 		}
 		else
 		{

@@ -55,7 +55,7 @@ public class MyFacebookEventListener : MonoBehaviour
 		if(!FacebookAndroid.getSessionPermissions().Contains("publish_stream") || !FacebookAndroid.getSessionPermissions().Contains("publish_actions"))
 		{
 			string[] perms = new string[]{"publish_actions","publish_stream"};
-			FacebookAndroid.reauthorizeWithPublishPermissions(perms, FacebookSessionDefaultAudience.Everyone);
+			FacebookAndroid.reauthorizeWithPublishPermissions(perms, FacebookSessionDefaultAudience.EVERYONE);
 		}
 		else
 		{

@@ -1,0 +1,19 @@
+// Stand-in for the Prime31 Flurry analytics plug-in for Android (FlurryAndroid): sessions and events
+// are recorded, nothing is sent.
+using System.Collections.Generic;
+
+public static class FlurryAndroid
+{
+	/// <summary>What the game asked, in order.</summary>
+	public static readonly List<string> calls = new List<string>();
+
+	public static void onStartSession(string apiKey, bool initializeAds, bool enableTestAds) { calls.Add("onStartSession"); }
+	public static void onEndSession() { calls.Add("onEndSession"); }
+	public static void logEvent(string eventName, bool isTimed) { calls.Add("logEvent " + eventName); }
+	public static void logEvent(string eventName, Dictionary<string, string> parameters)
+	{
+		List<string> pairs = new List<string>();
+		foreach (KeyValuePair<string, string> kv in parameters) pairs.Add(kv.Key + "=" + kv.Value);
+		calls.Add("logEvent " + eventName + " " + string.Join("; ", pairs));
+	}
+}

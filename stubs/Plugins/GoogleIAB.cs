@@ -1,0 +1,67 @@
+// Stand-in for the Prime31 Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase,
+// GoogleSkuInfo). There is no store here: init answers billingNotSupportedEvent and a purchase answers
+// purchaseFailedEvent, so nothing is paid. Only a test's own call (answerPurchasesAsPaid) makes a
+// purchase answer purchaseSucceededEvent. Every call is recorded.
+using System;
+using System.Collections.Generic;
+
+public class GooglePurchase
+{
+	public GooglePurchase(string productId) { this.productId = productId; }
+	public string productId { get; private set; }
+	public override string ToString() { return "<GooglePurchase> productId: " + productId; }
+}
+
+public class GoogleSkuInfo
+{
+	public string productId;
+}
+
+public static class GoogleIABManager
+{
+	public static event Action billingSupportedEvent;
+	public static event Action<string> billingNotSupportedEvent;
+	public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+	public static event Action<string> queryInventoryFailedEvent;
+	public static event Action<string, string> purchaseCompleteAwaitingVerificationEvent;
+	public static event Action<GooglePurchase> purchaseSucceededEvent;
+	public static event Action<string> purchaseFailedEvent;
+	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
+	public static event Action<string> consumePurchaseFailedEvent;
+
+	internal static void NotSupported(string error) { if (billingNotSupportedEvent != null) billingNotSupportedEvent(error); }
+	internal static void Purchased(GooglePurchase p) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(p); }
+	internal static void PurchaseFailed(string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(error); }
+	internal static void Consumed(GooglePurchase p) { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(p); }
+	internal static void Inventory() { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(new List<GooglePurchase>(), new List<GoogleSkuInfo>()); }
+}
+
+public static class GoogleIAB
+{
+	/// <summary>What the game asked, in order.</summary>
+	public static readonly List<string> calls = new List<string>();
+	/// <summary>For a test's own call only: purchases answer as paid.</summary>
+	public static bool answerPurchasesAsPaid;
+
+	public static void init(string publicKey)
+	{
+		calls.Add("init");
+		GoogleIABManager.NotSupported("Billing is not supported on this device");
+	}
+	public static void queryInventory(string[] skus)
+	{
+		calls.Add("queryInventory " + string.Join(",", skus));
+		GoogleIABManager.Inventory();
+	}
+	public static void purchaseProduct(string sku)
+	{
+		calls.Add("purchaseProduct " + sku);
+		if (answerPurchasesAsPaid) GoogleIABManager.Purchased(new GooglePurchase(sku));
+		else GoogleIABManager.PurchaseFailed("Billing is not supported on this device");
+	}
+	public static void consumeProduct(string sku)
+	{
+		calls.Add("consumeProduct " + sku);
+		GoogleIABManager.Consumed(new GooglePurchase(sku));
+	}
+}
