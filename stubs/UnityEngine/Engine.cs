@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static float step = 1f / 30f;
 		/// <summary>Told the name of each scene once it is loaded.</summary>
 		public static Action<string> SceneLoaded;
-		/// <summary>Errors the scripts raised; the engine logs them and goes on, as Unity does.</summary>
+		/// <summary>Errors the scripts raised, each told once; the engine logs them and goes on, as Unity does.</summary>
 		public static readonly List<string> Errors = new List<string>();
 		/// <summary>What Application.OpenURL was asked to open.</summary>
 		public static readonly List<string> OpenedUrls = new List<string>();
@@ -139,8 +139,9 @@ namespace UnityEngine
 		static void Report(MonoBehaviour mb, string name, Exception e)
 		{
 			string msg = e.GetType().Name + ": " + e.Message + " (" + mb.GetType().Name + "." + name + " on " + mb.gameObject.name + ")";
-			Host.Errors.Add(msg + "\n" + e.StackTrace);
-			Console.Error.WriteLine(msg);
+			if (Host.Errors.Contains(msg)) return;
+			Host.Errors.Add(msg);
+			Console.Error.WriteLine(msg + "\n" + e.StackTrace);
 		}
 
 		internal static void Send(GameObject go, string name, object value)
@@ -309,7 +310,7 @@ namespace UnityEngine
 			for (Type t = src.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsInitOnly || ((int)f.Attributes & 0x80) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (!f.IsPublic && f.GetCustomAttributes(typeof(SerializeField), true).Length == 0) continue;
 					f.SetValue(dst, Remap(f.GetValue(src), map));
 				}

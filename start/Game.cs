@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// The host's part: registers a builder for each scene the code loads (build index 0 is the boot
+/// scene, 1 MenuScreen, then the game scenes), loads the first one, and turns typed commands into
+/// the input a player gives.
+/// </summary>
+public static class Game
+{
+	static string lastScreen;
+
+	public static void Start()
+	{
+		Host.Reset();
+		Host.SceneLoaded = scene => Console.WriteLine("[scene] " + scene);
+		Host.Register("OpeningScene", () => Build.Obj("PassThrough").Add<PassThrough>());
+		Host.Register("MenuScreen", MenuScene.Build);
+		foreach (string scene in new[] { "1_bamboo modules", "2_dojo modules", "3_midnight modules", "4_cave modules", "5_volcano modules",
+			"1_bamboo tutorial", "Dojo Endless", "Boss1Scene", "Boss2Scene" })
+			Host.Register(scene, null);
+		lastScreen = null;
+		Host.Load("OpeningScene");
+	}
+
+	/// <summary>Runs one command; false when it is "quit".</summary>
+	public static bool Run(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 2);
+		string arg = words.Length > 1 ? words[1].Trim() : "";
+		switch (words[0].ToLowerInvariant())
+		{
+			case "": case "#": break;
+			case "quit": return false;
+			case "tap":
+				GameObject target = Visible(arg);
+				if (target == null) Console.WriteLine("Nothing named \"" + arg + "\" is on the screen.");
+				else { Host.Click(target); Host.Frames(2); }
+				break;
+			case "swipe":
+				switch (arg.ToLowerInvariant())
+				{
+					case "up": Host.Swipe(0, 60); break;
+					case "down": Host.Swipe(0, -60); break;
+					case "left": Host.Swipe(-60, 0); break;
+					case "right": Host.Swipe(60, 0); break;
+					default: Console.WriteLine("swipe up|down|left|right"); return true;
+				}
+				Host.Frames(4);
+				break;
+			case "key":
+				KeyCode key;
+				if (!Enum.TryParse(arg, true, out key)) { Console.WriteLine("No key named \"" + arg + "\"."); break; }
+				Host.Key(key);
+				Host.Frames(2);
+				break;
+			case "wait":
+				float seconds;
+				if (!float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) { Console.WriteLine("wait SECONDS"); break; }
+				Host.Wait(seconds);
+				break;
+			case "show": Console.Write(Show()); break;
+			default: Console.WriteLine("Commands: tap NAME, swipe up|down|left|right, key KEYCODE, wait SECONDS, show, quit"); break;
+		}
+		string screen = Screen();
+		if (screen != lastScreen) Console.WriteLine("[screen] " + screen);
+		lastScreen = screen;
+		return true;
+	}
+
+	static CameraControl Cameras() { return (CameraControl)UnityEngine.Object.FindObjectOfType(typeof(CameraControl)); }
+
+	/// <summary>The screen in view: the menu's current camera, and any overlay camera on over it.</summary>
+	public static string Screen()
+	{
+		CameraControl cc = Cameras();
+		Camera current = cc != null ? cc.GetCurrentCamera() : Camera.main;
+		List<string> names = new List<string>();
+		if (current != null && current.enabled) names.Add(current.name);
+		foreach (Camera c in Overlays(current)) names.Add(c.name);
+		return names.Count == 0 ? "(none)" : string.Join(" + ", names.ToArray());
+	}
+
+	static List<Camera> Overlays(Camera current)
+	{
+		List<Camera> list = new List<Camera>();
+		foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+		{
+			Camera c = (Camera)o;
+			if (c.enabled && c != current && c.name != "Main Camera") list.Add(c);
+		}
+		return list;
+	}
+
+	/// <summary>The object of that name on the screen in view: an overlay's first, then the current screen's.</summary>
+	public static GameObject Visible(string name)
+	{
+		CameraControl cc = Cameras();
+		Camera current = cc != null ? cc.GetCurrentCamera() : Camera.main;
+		GameObject onCurrent = null, onOverlay = null, any = null;
+		foreach (GameObject go in Host.SceneObjects())
+		{
+			if (go.name != name || !go.activeInHierarchy) continue;
+			Camera screen = ScreenOf(go);
+			if (screen == null) { if (any == null) any = go; continue; }
+			if (!screen.enabled) continue;
+			if (screen == current) { if (onCurrent == null) onCurrent = go; }
+			else if (onOverlay == null) onOverlay = go;
+		}
+		return onOverlay ?? onCurrent ?? any;
+	}
+
+	// The camera of the screen an object is on: the nearest camera among its ancestors' children.
+	static Camera ScreenOf(GameObject go)
+	{
+		for (Transform t = go.transform.parent; t != null; t = t.parent)
+			foreach (Transform child in t)
+			{
+				Camera c = child.GetComponent<Camera>();
+				if (c != null) return c;
+			}
+		return null;
+	}
+
+	public static string Show()
+	{
+		StringBuilder text = new StringBuilder();
+		text.AppendLine("scene: " + Application.loadedLevelName);
+		text.AppendLine("screen: " + Screen());
+		GameObject access = GameObject.Find("DatabaseAccess");
+		if (access != null)
+		{
+			DatabaseUsage db = access.GetComponent<DatabaseUsage>();
+			text.AppendLine("credits: " + db.credits + "  experience: " + db.experience);
+		}
+		GameObject s = GameObject.Find("Settings");
+		if (s != null) text.AppendLine("worn: " + Worn(s.GetComponent<Settings>()));
+		return text.ToString();
+	}
+
+	static string Worn(Settings s)
+	{
+		List<string> items = new List<string>();
+		string[] kinds = { "Claws", "Staves", "Twins", "Swords", "Armor", "Skins" };
+		for (int k = 0; k < kinds.Length; k++)
+			for (int i = 1; i <= 4; i++)
+				if (s.IsEquiped(kinds[k], i)) items.Add(kinds[k] + " " + i);
+		return items.Count == 0 ? "nothing" : string.Join(", ", items.ToArray());
+	}
+}
