@@ -95,7 +95,7 @@ public static class MenuScene
 
 		// The rate prompt and its reward.
 		Camera rateReward = global::Build.Screen("RateRewardScreen", "RateRewardCamera", menu, out l, out s);
-		global::Build.Plane("EarnCoinReward", s).Add<EarnCoinRewardButton>();
+		global::Build.Plane("EarnCoinReward", s).Add<EarnCoinRewardButton>().rewardCredits = 250;
 		global::Build.Screen("RateGameScreen", "RateGameCamera", menu, out l, out s);
 		global::Build.Plane("RateGame", s).Add<RateGameButton>().rateRewardCamera = rateReward;
 		global::Build.Plane("RateLater", s).Add<RateLaterButton>();
@@ -225,7 +225,7 @@ public static class MenuScene
 
 		// Sharing: the reward pop-up and the Twitter overlay.
 		global::Build.Screen("SharingRewardScreen", "SharingRewardCamera", menu, out l, out s);
-		global::Build.Plane("EarnSharingReward", s).Add<EarnCoinRewardButton>();
+		global::Build.Plane("EarnSharingReward", s).Add<EarnCoinRewardButton>().rewardCredits = 100;
 		Camera twitter = global::Build.Screen("TwitterScreen", "TwitterCamera", menu, out l, out s);
 		TwitterOverlay overlay = global::Build.Plane("Overlay_Twitter", s).Add<TwitterOverlay>();
 		overlay.tweetButton = global::Build.Plane("Tweet", s).transform;

@@ -16,22 +16,44 @@ public static class Play
 		Restart();
 	}
 
-	/// <summary>Starts the program again on the same saved data.</summary>
-	public static void Restart()
+	/// <summary>Starts the program again on the same saved data, and waits (5 s: until the menu has slid in).</summary>
+	public static void Restart(float wait = 5)
 	{
 		PlayerPrefs.path = Prefs;
 		FacebookAndroid.Reset();
 		TwitterAndroid.Reset();
-		GoogleIAB.answerPurchasesAsPaid = false;
+		GoogleIAB.testStorePays = false;
 		Random.seed = 7;
 		Game.Start();
-		Host.Wait(5);
+		Host.Wait(wait);
 	}
 
 	public static void Tap(string name)
 	{
 		Assert.True(Game.Visible(name) != null, name + " is not on the screen " + Game.Screen());
 		Game.Run("tap " + name);
+	}
+
+	/// <summary>The number drawn in digit tiles under a display, least significant tile first.</summary>
+	public static int Number(GameObject display)
+	{
+		int value = 0, scale = 1;
+		foreach (Transform tile in display.transform)
+		{
+			if (tile == null) continue;
+			string m = tile.renderer.material.name;
+			value += (m[m.Length - 1] - '0') * scale;
+			scale *= 10;
+		}
+		return value;
+	}
+
+	/// <summary>Saved data as the game would have left it, before the program starts.</summary>
+	public static void Saved(params object[] pairs)
+	{
+		Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid().ToString("N") + ".txt");
+		PlayerPrefs.path = Prefs;
+		for (int i = 0; i < pairs.Length; i += 2) PlayerPrefs.SetInt((string)pairs[i], (int)pairs[i + 1]);
 	}
 
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }

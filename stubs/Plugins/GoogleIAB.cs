@@ -1,7 +1,7 @@
 // Stand-in for the Prime31 Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase,
 // GoogleSkuInfo). There is no store here: init answers billingNotSupportedEvent and a purchase answers
-// purchaseFailedEvent, so nothing is paid. Only a test's own call (answerPurchasesAsPaid) makes a
-// purchase answer purchaseSucceededEvent. Every call is recorded.
+// purchaseFailedEvent, so nothing is paid. Only a test's own call (testStorePays) makes init answer
+// billingSupportedEvent and a purchase purchaseSucceededEvent. Every call is recorded.
 using System;
 using System.Collections.Generic;
 
@@ -29,6 +29,7 @@ public static class GoogleIABManager
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
+	internal static void Supported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
 	internal static void NotSupported(string error) { if (billingNotSupportedEvent != null) billingNotSupportedEvent(error); }
 	internal static void Purchased(GooglePurchase p) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(p); }
 	internal static void PurchaseFailed(string error) { if (purchaseFailedEvent != null) purchaseFailedEvent(error); }
@@ -40,13 +41,14 @@ public static class GoogleIAB
 {
 	/// <summary>What the game asked, in order.</summary>
 	public static readonly List<string> calls = new List<string>();
-	/// <summary>For a test's own call only: purchases answer as paid.</summary>
-	public static bool answerPurchasesAsPaid;
+	/// <summary>For a test's own call only: billing is supported and purchases answer as paid.</summary>
+	public static bool testStorePays;
 
 	public static void init(string publicKey)
 	{
 		calls.Add("init");
-		GoogleIABManager.NotSupported("Billing is not supported on this device");
+		if (testStorePays) GoogleIABManager.Supported();
+		else GoogleIABManager.NotSupported("Billing is not supported on this device");
 	}
 	public static void queryInventory(string[] skus)
 	{
@@ -56,7 +58,7 @@ public static class GoogleIAB
 	public static void purchaseProduct(string sku)
 	{
 		calls.Add("purchaseProduct " + sku);
-		if (answerPurchasesAsPaid) GoogleIABManager.Purchased(new GooglePurchase(sku));
+		if (testStorePays) GoogleIABManager.Purchased(new GooglePurchase(sku));
 		else GoogleIABManager.PurchaseFailed("Billing is not supported on this device");
 	}
 	public static void consumeProduct(string sku)

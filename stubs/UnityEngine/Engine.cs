@@ -144,10 +144,11 @@ namespace UnityEngine
 			Console.Error.WriteLine(msg + "\n" + e.StackTrace);
 		}
 
-		internal static void Send(GameObject go, string name, object value)
+		// Mouse messages go to enabled scripts only; collision and trigger messages to disabled ones too.
+		internal static void Send(GameObject go, string name, object value, bool enabledOnly = false)
 		{
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour && Alive((MonoBehaviour)c)) Call((MonoBehaviour)c, name, value, value != null);
+				if (c is MonoBehaviour && Alive((MonoBehaviour)c) && (!enabledOnly || ((MonoBehaviour)c).enabled)) Call((MonoBehaviour)c, name, value, value != null);
 		}
 
 		internal static void Wake(Component c)
@@ -379,8 +380,8 @@ namespace UnityEngine
 			FrameInput input = inputs.Count > 0 ? inputs[0] : new FrameInput();
 			if (inputs.Count > 0) inputs.RemoveAt(0);
 			UnityEngine.Input.Begin(input);
-			if (input.mouseDown != null && input.mouseDown.activeInHierarchy) Send(input.mouseDown, "OnMouseDown", null);
-			if (input.mouseUp != null && input.mouseUp.activeInHierarchy) Send(input.mouseUp, "OnMouseUp", null);
+			if (input.mouseDown != null && input.mouseDown.activeInHierarchy) Send(input.mouseDown, "OnMouseDown", null, true);
+			if (input.mouseUp != null && input.mouseUp.activeInHierarchy) Send(input.mouseUp, "OnMouseUp", null, true);
 
 			foreach (MonoBehaviour mb in Live())
 				if (!mb.started && mb.enabled && Alive(mb)) { mb.started = true; Call(mb, "Start"); }
