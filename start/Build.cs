@@ -51,11 +51,18 @@ public static class Build
 		return go;
 	}
 
-	/// <summary>A visible, clickable plane: a renderer with a blank material and a box collider.</summary>
-	public static GameObject Plane(string name, GameObject parent, string tag = null)
+	/// <summary>A visible plane: a renderer with a blank material.</summary>
+	public static GameObject Quad(string name, GameObject parent, string tag = null)
 	{
 		GameObject go = Obj(name, parent, tag);
 		go.AddComponent<MeshRenderer>().material = new Material(name);
+		return go;
+	}
+
+	/// <summary>A visible, clickable plane: a renderer with a blank material and a box collider.</summary>
+	public static GameObject Plane(string name, GameObject parent, string tag = null)
+	{
+		GameObject go = Quad(name, parent, tag);
 		go.AddComponent<BoxCollider>();
 		return go;
 	}
@@ -98,7 +105,9 @@ public static class Build
 	public static void Fill()
 	{
 		Dictionary<Type, List<Component>> byType = new Dictionary<Type, List<Component>>();
-		foreach (GameObject go in made)
+		List<GameObject> all = Host.SceneObjects();
+		foreach (GameObject go in made) if (!all.Contains(go)) all.Add(go);
+		foreach (GameObject go in all)
 			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 			{
 				List<Component> list;
@@ -127,7 +136,7 @@ public static class Build
 		if (ft == typeof(AudioClip)) return new AudioClip(f.Name);
 		if (ft == typeof(TextAsset)) return Character;
 		if (ft == typeof(Camera) && f.Name == "myCamera") return ScreenOf(go);
-		if (ft == typeof(GameObject) && f.Name == "numberObject") return digit ?? (digit = Plane("Digit", null).Prefab());
+		if (ft == typeof(GameObject) && f.Name == "numberObject") return digit ?? (digit = Quad("Digit", null).Prefab());
 		if (ft.IsArray && ft.GetElementType() == typeof(Material)) return Many(10, i => new Material(f.Name + i));
 		if (ft.IsArray && ft.GetElementType() == typeof(Texture)) return Many<Texture>(10, i => new Texture2D());
 		if (ft.IsArray && ft.GetElementType() == typeof(AudioClip)) return Many(3, i => new AudioClip(f.Name + i));

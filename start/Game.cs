@@ -18,8 +18,12 @@ public static class Game
 		Host.SceneLoaded = scene => Console.WriteLine("[scene] " + scene);
 		Host.Register("OpeningScene", () => Build.Obj("PassThrough").Add<PassThrough>());
 		Host.Register("MenuScreen", MenuScene.Build);
-		foreach (string scene in new[] { "1_bamboo modules", "2_dojo modules", "3_midnight modules", "4_cave modules", "5_volcano modules",
-			"1_bamboo tutorial", "Dojo Endless", "Boss1Scene", "Boss2Scene" })
+		foreach (string scene in new[] { "1_bamboo modules", "2_dojo modules", "3_midnight modules", "4_cave modules", "5_volcano modules", "1_bamboo tutorial" })
+		{
+			string name = scene;
+			Host.Register(scene, () => LevelScene.Build(name));
+		}
+		foreach (string scene in new[] { "Dojo Endless", "Boss1Scene", "Boss2Scene" })
 			Host.Register(scene, null);
 		lastScreen = null;
 		Host.Load("OpeningScene");
@@ -137,6 +141,11 @@ public static class Game
 		}
 		GameObject s = GameObject.Find("Settings");
 		if (s != null) text.AppendLine("worn: " + Worn(s.GetComponent<Settings>()));
+		CharacterClass player = (CharacterClass)UnityEngine.Object.FindObjectOfType(typeof(CharacterClass));
+		GameObject score = GameObject.Find("ScoreDisplay");
+		if (player != null && score != null && s != null)
+			text.AppendLine("lives: " + player.Lives + "  score: " + score.GetComponent<ScoreDisplay>().GetScore() + "  kills: " + s.GetComponent<Settings>().enemiesKilled
+				+ "  progress: " + (int)(player.pathPosition * 100) + "% of this module, " + s.GetComponent<Settings>().modulesToComplete + " modules in the level");
 		return text.ToString();
 	}
 

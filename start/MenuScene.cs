@@ -172,7 +172,7 @@ public static class MenuScene
 		// Results screens.
 		cc.postGame = Results(menu, "PostGameScreen", "PostGameCamera", "PostGame", new[] { "Next", "Replay", "LevelSelection", "MyKittyPostGame", "Facebook", "Twitter" }, out l, out s);
 		cc.audio_postGame = l;
-		global::Build.Obj("KilledEnemies", s).Add<EnemiesKilled>();
+		global::Build.Obj("KilledEnemies", s, "EnemyKillCount").Add<EnemiesKilled>();
 		cc.postGameLast = Results(menu, "PostGameLastScreen", "PostGameLastCamera", "PostGameLast", new[] { "ForcedLevelSelection", "MyKittyPostGameLast", "Replay", "Facebook", "Twitter" }, out l, out s);
 		cc.audio_postGameLast = l;
 		cc.boss1Post = Results(menu, "Boss1PostScreen", "Boss1PostCamera", "Boss 1 Postgame", new[] { "Next", "Replay", "ForcedLevelSelection", "Facebook", "Twitter" }, out l, out s);
@@ -222,6 +222,7 @@ public static class MenuScene
 		global::Build.Button("MainMenu", s);
 
 		cc.loadingCamera = global::Build.Screen("LoadingScreen", "LoadingCamera", menu, out l, out s); cc.audio_loadingCamera = l;
+		cc.loadingCamera.gameObject.Add<LoadingCamera>();
 
 		// Sharing: the reward pop-up and the Twitter overlay.
 		global::Build.Screen("SharingRewardScreen", "SharingRewardCamera", menu, out l, out s);
@@ -241,6 +242,8 @@ public static class MenuScene
 			ls.story = story;
 		}
 		story.myCamera = storyCamera;
+		// The menu's planes stand well above the levels that are loaded under it.
+		menu.transform.position = new Vector3(0, 1000, 0);
 		global::Build.Fill();
 	}
 

@@ -3,13 +3,15 @@ using UnityEngine;
 /// <summary>
 /// The player prefab the menu hands on (CameraControl.player, Buttons.player): the kitty tagged "Player"
 /// with its body, its "NK_Armature" collider, the weapon collider, a weapon of each kind and tier, arm
-/// pieces, fur and eyes, and the nine particle prefabs in CharacterClass's order. Art is blank.
+/// pieces, fur and eyes, and the nine particle prefabs in CharacterClass's order. It is kept across
+/// scene loads: the menu makes it before a level loads, and the level plays with it. Art is blank.
 /// </summary>
 public static class Player
 {
 	public static GameObject Prefab()
 	{
 		GameObject p = Build.Prefab("Player", "Player");
+		p.Add<DontDestroy>();
 		Rigidbody body = p.Add<Rigidbody>();
 		body.freezeRotation = true;
 		p.Add<BoxCollider>().size = new Vector3(0.6f, 1f, 0.6f);
@@ -27,11 +29,11 @@ public static class Player
 		kitty.staffWeapons = Weapons("Staff", p);
 		kitty.twinWeapons = Weapons("Twin", p);
 		kitty.swordWeapons = Weapons("Sword", p);
-		kitty.armPieces = new[] { Build.Plane("ArmPieceLeft", p), Build.Plane("ArmPieceRight", p) };
-		kitty.mesh = Build.Plane("KittyMesh", p);
+		kitty.armPieces = new[] { Build.Quad("ArmPieceLeft", p), Build.Quad("ArmPieceRight", p) };
+		kitty.mesh = Build.Quad("KittyMesh", p);
 		kitty.kittyMesh = kitty.mesh;
-		kitty.leftEye = Build.Plane("LeftEye", p);
-		kitty.rightEye = Build.Plane("RightEye", p);
+		kitty.leftEye = Build.Quad("LeftEye", p);
+		kitty.rightEye = Build.Quad("RightEye", p);
 		kitty.spotlight = Build.Obj("Spotlight", p);
 		kitty.trails = new[] { Build.Obj("Trail", p).Add<TrailRenderer>() };
 		string[] effects = { "death", "hardland", "medland", "slide", "softland", "jump2", "jump1", "run", "armordeath" };
@@ -43,11 +45,12 @@ public static class Player
 		return p;
 	}
 
-	/// <summary>A particle effect prefab that removes itself once it has played.</summary>
+	/// <summary>A particle effect prefab, with its sound, that removes itself once it has played.</summary>
 	public static GameObject Effect(string name)
 	{
 		GameObject e = Build.Prefab(name);
 		e.Add<ParticleSystem>();
+		e.Add<AudioSource>().playOnAwake = false;
 		e.Add<ParticleSelfDestroy>();
 		return e;
 	}
@@ -57,7 +60,7 @@ public static class Player
 		GameObject[] tiers = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			tiers[i] = Build.Plane(kind + (i + 1), p, kind);
+			tiers[i] = Build.Quad(kind + (i + 1), p, kind);
 			tiers[i].renderer.enabled = false;
 		}
 		return tiers;

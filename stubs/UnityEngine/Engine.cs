@@ -310,10 +310,28 @@ namespace UnityEngine
 		{
 			for (Type t = src.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (IsSerialized(f)) f.SetValue(dst, Remap(f.GetValue(src), map));
+			SerializedDefaults((MonoBehaviour)dst);
+		}
+
+		static bool IsSerialized(FieldInfo f)
+		{
+			if (f.IsInitOnly || f.IsStatic || ((int)f.Attributes & 0x80) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+			return f.IsPublic || f.GetCustomAttributes(typeof(SerializeField), true).Length > 0;
+		}
+
+		// As the engine's serializer does for an object of a scene or a prefab: a serialized string,
+		// array or list is never null.
+		static void SerializedDefaults(MonoBehaviour mb)
+		{
+			for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || ((int)f.Attributes & 0x80) != 0 || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-					if (!f.IsPublic && f.GetCustomAttributes(typeof(SerializeField), true).Length == 0) continue;
-					f.SetValue(dst, Remap(f.GetValue(src), map));
+					if (!IsSerialized(f) || f.GetValue(mb) != null) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(mb, "");
+					else if (ft.IsArray) f.SetValue(mb, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(mb, Activator.CreateInstance(ft));
 				}
 		}
 
@@ -369,6 +387,7 @@ namespace UnityEngine
 			finally { loading = false; }
 			List<Component> wake = new List<Component>(pendingAwake);
 			pendingAwake.Clear();
+			foreach (Component c in wake) if (c is MonoBehaviour) SerializedDefaults((MonoBehaviour)c);
 			foreach (Component c in wake) Wake(c);
 			foreach (MonoBehaviour mb in Live()) if (Alive(mb)) Call(mb, "OnLevelWasLoaded", index, true);
 			if (Host.SceneLoaded != null) Host.SceneLoaded(name);
