@@ -56,6 +56,30 @@ public static class Play
 		for (int i = 0; i < pairs.Length; i += 2) PlayerPrefs.SetInt((string)pairs[i], (int)pairs[i + 1]);
 	}
 
+	/// <summary>From Home to Bamboo level 1 through the menu: the control chosen, the story read, Play.</summary>
+	public static void IntoBambooLevel1(bool swipe = true, bool fast = false)
+	{
+		Tap("PlayMenu");
+		Tap("LevelSelect");
+		if (Game.Screen().Contains("ControlsCamera")) Tap(swipe ? "ControlSwype" : "ControlButton");
+		Tap("Level1");
+		while (Game.Screen().Contains("StoryCamera")) Tap("Story");
+		if (fast) Tap("SpeedButton");
+		Tap("Play");
+	}
+
+	public static CharacterClass Kitty { get { return (CharacterClass)Object.FindObjectOfType(typeof(CharacterClass)); } }
+
+	/// <summary>Swipes for that many seconds, every so many frames: left tail-whips, right swings the weapon.</summary>
+	public static void Keep(string swipe, float seconds, int every)
+	{
+		for (int frames = 0; frames < seconds / Host.step; frames += every)
+		{
+			Host.Swipe(swipe == "left" ? -60 : 60, 0);
+			Host.Frames(every);
+		}
+	}
+
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	public static Settings Settings { get { return Find<Settings>("Settings"); } }
 	public static DatabaseUsage Database { get { return Find<DatabaseUsage>("DatabaseAccess"); } }

@@ -147,6 +147,8 @@ public class SceneController: MonoBehaviour
 		playerOne.gameObject.transform.localScale = new Vector3 (1f,1f,1f);
 		playerOne.GameAsset = test;
 		playerOne.LoadXML();
+		// LoadXML puts back the XML speed; the speed chosen on the pre-game screen applies again.
+		playerOne.speed = levelSettings.GetSpeed();
 		playerOne.lookAheadAmount = 0.05f;
 		
 		moduleController = moduleControl.GetComponent("ModuleController") as ModuleController;

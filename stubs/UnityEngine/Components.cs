@@ -87,8 +87,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Engine.ActiveObjects())
-					if (go.tag == "MainCamera") { Camera c = go.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
+				foreach (GameObject go in Engine.all)
+					if (go.tag == "MainCamera" && go.inScene && go.activeInHierarchy) { Camera c = go.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
 				return null;
 			}
 		}

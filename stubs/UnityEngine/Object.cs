@@ -37,9 +37,9 @@ namespace UnityEngine
 		}
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Engine.ActiveObjects())
+			foreach (GameObject go in Engine.all)
 				foreach (Component c in go.components)
-					if (type.IsInstanceOfType(c)) return c;
+					if (type.IsInstanceOfType(c) && go.inScene && go.activeInHierarchy) return c;
 			return null;
 		}
 		public static Object[] FindObjectsOfType(Type type)
@@ -169,19 +169,19 @@ namespace UnityEngine
 				}
 				return null;
 			}
-			foreach (GameObject go in Engine.ActiveObjects()) if (go.name == name) return go;
+			foreach (GameObject go in Engine.all) if (go.name == name && go.inScene && go.activeInHierarchy) return go;
 			return null;
 		}
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (GameObject go in Engine.ActiveObjects()) if (go.tag == tag) return go;
+			foreach (GameObject go in Engine.all) if (go.tag == tag && go.inScene && go.activeInHierarchy) return go;
 			return null;
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in Engine.ActiveObjects()) if (go.tag == tag) list.Add(go);
+			foreach (GameObject go in Engine.all) if (go.tag == tag && go.inScene && go.activeInHierarchy) list.Add(go);
 			return list.ToArray();
 		}
 	}

@@ -162,18 +162,27 @@ namespace UnityEngine
 				Rigidbody rb = go.GetComponent<Rigidbody>();
 				if (rb != null) rb.Integrate(dt);
 			}
+			// Boxes are measured once a step; only pairs with a body in them can meet.
 			List<Collider> cols = Colliders(objects);
+			int n = cols.Count;
+			Vector3[] mins = new Vector3[n], maxs = new Vector3[n];
+			Rigidbody[] bodies = new Rigidbody[n];
+			for (int i = 0; i < n; i++)
+			{
+				cols[i].Box(out mins[i], out maxs[i]);
+				Rigidbody body = cols[i].attachedRigidbody;
+				bodies[i] = body == null ? null : body;
+			}
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
-			for (int i = 0; i < cols.Count; i++)
-				for (int j = i + 1; j < cols.Count; j++)
+			for (int i = 0; i < n; i++)
+				for (int j = i + 1; j < n; j++)
 				{
-					Collider a = cols[i], b = cols[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if (ra == null && rb == null || ReferenceEquals(ra, rb)) continue;
-					Vector3 amin, amax, bmin, bmax;
-					a.Box(out amin, out amax); b.Box(out bmin, out bmax);
+					Rigidbody ra = bodies[i], rb = bodies[j];
+					if (ReferenceEquals(ra, rb)) continue;
+					Vector3 amin = mins[i], amax = maxs[i], bmin = mins[j], bmax = maxs[j];
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
+					Collider a = cols[i], b = cols[j];
 					if (!a.isTrigger && !b.isTrigger)
 					{
 						Land(ra, amin, amax, bmin, bmax);

@@ -1,0 +1,156 @@
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+	[Fact]
+	public void TheKittenRunsThePathAtTheChosenSpeedAndFastIsFaster()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Assert.Equal("1_bamboo modules", Application.loadedLevelName);
+		Host.Wait(3.7f);
+		float start = Play.Kitty.pathPosition;
+		Host.Wait(1);
+		float normal = Play.Kitty.pathPosition - start;
+		Assert.InRange(normal, 0.09f, 0.11f);
+
+		Play.Tap("MainMenu");
+		Play.Start();
+		Play.IntoBambooLevel1(true, true);
+		Host.Wait(3.7f);
+		start = Play.Kitty.pathPosition;
+		Host.Wait(1);
+		Assert.InRange(Play.Kitty.pathPosition - start, 0.14f, 0.16f);
+	}
+
+	[Fact]
+	public void SwipesAndArrowKeysJumpSlideAttackAndWhip()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Host.Wait(3.7f);
+		CharacterClass kitty = Play.Kitty;
+		Game.Run("swipe up");
+		Assert.True(kitty.rigidbody.velocity.y > 0 || kitty.transform.position.y > 0.6f);
+		Host.Wait(1.5f);
+		Game.Run("swipe down");
+		Assert.True(kitty.IsSliding());
+		Host.Wait(1);
+		Game.Run("swipe left");
+		Assert.True(kitty.isDefending);
+		Host.Wait(1);
+		Game.Run("swipe right");
+		Host.Frames(2);
+		Assert.True(kitty.animation.IsPlaying(kitty.attack1));
+		Host.Wait(2);
+		Game.Run("key UpArrow");
+		Assert.True(kitty.rigidbody.velocity.y > 0);
+	}
+
+	[Fact]
+	public void ATailWhipKillsAnEnemyAndScoresWhileTouchingOneUnguardedCostsALife()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Host.Wait(3.7f);
+		CharacterClass kitty = Play.Kitty;
+		ScoreDisplay score = Play.Find<ScoreDisplay>("ScoreDisplay");
+		int lives = kitty.Lives;
+		Host.Wait(3);
+		Assert.True(kitty.Lives < lives);
+		Play.Keep("left", 6, 16);
+		Assert.True(Play.Settings.enemiesKilled > 0);
+		Assert.True(score.GetScore() >= 2 * Play.Settings.enemiesKilled);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void LivesAtZeroShowTheFailScreenAndReplayLoadsTheLevelAgain()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Host.Wait(20);
+		Assert.Equal("PostGameFailCamera", Game.Screen());
+		Assert.Equal(0f, Time.timeScale);
+		Play.Tap("Replay");
+		Assert.Equal("1_bamboo modules", Application.loadedLevelName);
+		Host.Wait(4);
+		Assert.Equal("Main Camera + GUICamera", Game.Screen());
+		Assert.Equal(3, Play.Kitty.Lives);
+	}
+
+	[Fact]
+	public void TheLevelEndsOnThePostGameScreenWhenItsModulesAreDone()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		// Ten seconds a module: the level's first module count is shortened to two for the test.
+		Play.Find<LevelController>("LevelController").l1ModuleCount = 2;
+		Host.Wait(3.7f);
+		Play.Keep("right", 21, 12);
+		Assert.Equal("PostGameCamera", Game.Screen());
+	}
+
+	[Fact]
+	public void PauseAndResumeByButtonKeysAndResume()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Host.Wait(3.7f);
+		Play.Tap("PauseButton");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Contains("PauseCamera", Game.Screen());
+		float at = Play.Kitty.pathPosition;
+		Host.Wait(1);
+		Assert.Equal(at, Play.Kitty.pathPosition);
+		Play.Tap("Resume");
+		Assert.Equal(1f, Time.timeScale);
+		Game.Run("key P");
+		Assert.Equal(0f, Time.timeScale);
+		Game.Run("key Escape");
+		Assert.Equal(1f, Time.timeScale);
+		Host.Wait(0.5f);
+		Assert.True(Play.Kitty.pathPosition > at);
+	}
+
+	[Fact]
+	public void TheControlTypeIsSavedAndTheLevelTakesItsInput()
+	{
+		Play.Start();
+		Play.Tap("Options");
+		Play.Tap("SwypeSwitch");
+		Assert.Equal(0, PlayerPrefs.GetInt("Swype", 1));
+		Play.Tap("MainMenu");
+		Play.IntoBambooLevel1(false);
+		Host.Wait(3.7f);
+		Assert.Contains("ControlCamera", Game.Screen());
+		CharacterClass kitty = Play.Kitty;
+		Game.Run("swipe left");
+		Assert.False(kitty.isDefending);
+		Play.Tap("Left");
+		Assert.True(kitty.isDefending);
+	}
+
+	[Fact]
+	public void TheTutorialShowsItsHintsLosesNoLifeAndPaysOnce()
+	{
+		Play.Start();
+		int credits = Play.Database.credits;
+		Play.Tap("PlayMenu");
+		Play.Tap("TutorialSwype");
+		Assert.Equal("1_bamboo tutorial", Application.loadedLevelName);
+		Play.Find<LevelController>("LevelController").l1ModuleCount = 1;
+		Host.Wait(5.5f);
+		Assert.True(GameObject.Find("TutorialText").renderer.enabled);
+		Host.Wait(5);
+		Assert.Equal(3, Play.Kitty.Lives);
+		Play.Keep("right", 8, 12);
+		Assert.Equal("PostGameTutorialCamera", Game.Screen());
+		Assert.Equal(credits + 50, Play.Database.credits);
+		Assert.Equal(100, Play.Database.experience);
+		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial", 0));
+		Play.Database.FinishTutorial();
+		Assert.Equal(credits + 50, Play.Database.credits);
+	}
+}
