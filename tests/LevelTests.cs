@@ -154,3 +154,99 @@ public class LevelTests
 		Assert.Equal(credits + 50, Play.Database.credits);
 	}
 }
+
+public class LevelRuleTests
+{
+	[Fact]
+	public void EachModuleGetsFourObstaclesWithThreeCoinsAndItsLevelsStandingEnemies()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Host.Frames(2);
+		int modules = 0;
+		foreach (Object o in Object.FindObjectsOfType(typeof(ModuleClass)))
+		{
+			ModuleClass m = (ModuleClass)o;
+			int obstacles = 0, coins = 0, standing = 0;
+			foreach (Transform child in m.transform)
+			{
+				if (child.GetComponent<ObstacleClass>() != null)
+				{
+					obstacles++;
+					foreach (Transform c in child) if (c.GetComponent<Coin>() != null) coins++;
+				}
+				if (child.tag == "EnemyStand") standing++;
+			}
+			Assert.Equal(4, obstacles);
+			Assert.Equal(3, coins);
+			Assert.Equal(Play.Find<LevelController>("LevelController").l1StandingEnemiesPerModule, standing);
+			modules++;
+		}
+		Assert.Equal(2, modules);
+		Assert.Equal(12, Play.Settings.modulesToComplete);
+	}
+
+	[Fact]
+	public void EnemyStrengthIsDrawnFromTheLevelsStockThenFromItsWeights()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Host.Frames(2);
+		LevelController lc = Play.Find<LevelController>("LevelController");
+		lc.actualL1StandingEnemiesL1 = 0;
+		lc.actualL1StandingEnemiesL3 = 2;
+		Assert.Equal(3, lc.GetActualNextEnemyDificulty());
+		Assert.Equal(3, lc.GetActualNextEnemyDificulty());
+		lc.l1StandingEnemiesLevel1 = 0;
+		lc.l1StandingEnemiesLevel2 = 1;
+		Assert.Equal(2, lc.GetActualNextEnemyDificulty());
+		Play.Settings.currentLevel = 3;
+		Assert.Equal(lc.l3ModuleCount, lc.GetCurrentModulesToComplete());
+		Assert.Equal(1, lc.GetNextEnemyDifficulty());
+	}
+
+	[Fact]
+	public void TheWornWeaponsTierIsItsDamageAndAHitEnemyIsThrownBack()
+	{
+		Play.Start();
+		Play.Tap("MyKitty");
+		Play.Tap("ShopTutorialHome");
+		Play.Tap("MyKitty");
+		Play.Tap("Staves");
+		Play.Tap("Weapons2");
+		Play.Tap("BuyButton");
+		Play.Tap("Weapons3");
+		Play.Tap("BuyButton");
+		Play.Tap("EquipButton");
+		Assert.Equal(3, Play.Settings.GetWeaponDamage());
+		Play.Tap("Home");
+		Play.IntoBambooLevel1();
+		Host.Wait(3.7f);
+		CharacterClass kitty = Play.Kitty;
+		foreach (Object o in Object.FindObjectsOfType(typeof(EnemyClass))) Object.Destroy(((EnemyClass)o).gameObject);
+		GameObject prefab = Play.Find<ModuleController>("ModuleController").standingEnemies[9];
+		GameObject enemy = (GameObject)Object.Instantiate(prefab, kitty.transform.position + new Vector3(1.5f, 0, 0), Quaternion.identity);
+		EnemyClass e = enemy.GetComponent<EnemyClass>();
+		Assert.Equal(4, e.health);
+		Game.Run("swipe right");
+		Host.Frames(10);
+		Assert.Equal(1, e.health);
+		Assert.True(enemy.transform.position.y > 1 || e.rigidbody.velocity.x > 0);
+	}
+
+	[Fact]
+	public void ArmorAddsLivesAndEachArmorIconLostWearsItDown()
+	{
+		Play.Saved("Armor 0", 1, "Armor Repair 0", 1, "Last Armor", 1);
+		Play.Restart();
+		Play.IntoBambooLevel1();
+		Host.Wait(3.7f);
+		Assert.Equal(4, Play.Kitty.Lives);
+		Play.Kitty.TakeHit();
+		Host.Frames(2);
+		Assert.Equal(0, PlayerPrefs.GetInt("Armor Repair 0", -1));
+		Play.Kitty.TakeHit();
+		Host.Frames(2);
+		Assert.Equal(0, PlayerPrefs.GetInt("Armor Repair 0", -1));
+	}
+}
