@@ -18,12 +18,12 @@ public static class Game
 		Host.SceneLoaded = scene => Console.WriteLine("[scene] " + scene);
 		Host.Register("OpeningScene", () => Build.Obj("PassThrough").Add<PassThrough>());
 		Host.Register("MenuScreen", MenuScene.Build);
-		foreach (string scene in new[] { "1_bamboo modules", "2_dojo modules", "3_midnight modules", "4_cave modules", "5_volcano modules", "1_bamboo tutorial" })
+		foreach (string scene in new[] { "1_bamboo modules", "2_dojo modules", "3_midnight modules", "4_cave modules", "5_volcano modules", "1_bamboo tutorial", "Dojo Endless" })
 		{
 			string name = scene;
 			Host.Register(scene, () => LevelScene.Build(name));
 		}
-		foreach (string scene in new[] { "Dojo Endless", "Boss1Scene", "Boss2Scene" })
+		foreach (string scene in new[] { "Boss1Scene", "Boss2Scene" })
 			Host.Register(scene, null);
 		lastScreen = null;
 		Host.Load("OpeningScene");

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Builds a level scene ("n_world modules", "1_bamboo tutorial", "Dojo Endless"): the level's cameras
 /// (the main camera with the health display, the HUD camera with the score and pause button, the
 /// on-screen control buttons and the pause screen), the scene, module and level controllers, and the
-/// prefabs they are handed: modules of 50 units with their path, enemy path, object points, enemy
+/// end flag, and the prefabs they are handed: modules of 50 units with their path, enemy path, object points, enemy
 /// points and ground; obstacles with and without coins; moving and standing enemies of each kind and
 /// strength. The player comes from the menu, which keeps it across the load.
 /// </summary>
@@ -91,6 +91,16 @@ public static class LevelScene
 		for (int i = 0; i < 12; i++) modules.standingEnemies[i] = Enemy(i % 4, i / 3 + 1, "Stand");
 		modules.customModules1 = modules.customModules2 = modules.customModules3 = modules.customModules4 = modules.customModules5 = new GameObject[0];
 		modules.customModulePositions1 = modules.customModulePositions2 = modules.customModulePositions3 = modules.customModulePositions4 = modules.customModulePositions5 = new int[0];
+
+		// The end flag, four seconds short of the end of a level of twelve modules, time enough for the life bonus.
+		GameObject flag = global::Build.Obj("EndFlags", null, "EndFlag").At(580, 0, 3);
+		flag.Add<Animation>();
+		GameObject end = global::Build.Obj("EndTrigger").At(580, 0.5f, 0);
+		BoxCollider endBox = end.Add<BoxCollider>();
+		endBox.isTrigger = true;
+		endBox.size = new Vector3(1, 3, 6);
+		end.Add<AudioSource>().playOnAwake = false;
+		end.Add<EndTrigger>();
 
 		ObstacleClass[] plain = Obstacles(0), oneCoin = Obstacles(1), threeCoin = Obstacles(3);
 		GameObject coin = CoinPrefab();

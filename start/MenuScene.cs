@@ -173,7 +173,7 @@ public static class MenuScene
 		cc.postGame = Results(menu, "PostGameScreen", "PostGameCamera", "PostGame", new[] { "Next", "Replay", "LevelSelection", "MyKittyPostGame", "Facebook", "Twitter" }, out l, out s);
 		cc.audio_postGame = l;
 		global::Build.Obj("KilledEnemies", s, "EnemyKillCount").Add<EnemiesKilled>();
-		cc.postGameLast = Results(menu, "PostGameLastScreen", "PostGameLastCamera", "PostGameLast", new[] { "ForcedLevelSelection", "MyKittyPostGameLast", "Replay", "Facebook", "Twitter" }, out l, out s);
+		cc.postGameLast = Results(menu, "PostGameLastScreen", "PostGameLastCamera", "PostGameLast", new[] { "Next", "ForcedLevelSelection", "MyKittyPostGameLast", "Replay", "Facebook", "Twitter" }, out l, out s);
 		cc.audio_postGameLast = l;
 		cc.boss1Post = Results(menu, "Boss1PostScreen", "Boss1PostCamera", "Boss 1 Postgame", new[] { "Next", "Replay", "ForcedLevelSelection", "Facebook", "Twitter" }, out l, out s);
 		cc.audio_boss1Post = l;

@@ -68,6 +68,37 @@ public static class Play
 		Tap("Play");
 	}
 
+	/// <summary>From level select: a map, one of its stages, the story if it has one, and Play.</summary>
+	public static void IntoLevel(string map, string stage)
+	{
+		if (Game.Screen() != "LevelSelectCamera")
+		{
+			Tap("PlayMenu");
+			Tap("LevelSelect");
+			if (Game.Screen().Contains("ControlsCamera")) Tap("ControlSwype");
+		}
+		Tap(map);
+		Tap(stage);
+		while (Game.Screen().Contains("StoryCamera")) Tap("Story");
+		Tap("Play");
+	}
+
+	/// <summary>Plays the level just loaded to its end, fighting all the way; its module count is shortened to one.</summary>
+	public static void FinishLevel()
+	{
+		typeof(LevelController).GetField("l" + Settings.currentLevel + "ModuleCount").SetValue(Find<LevelController>("LevelController"), 1);
+		Host.Wait(3.7f);
+		for (int i = 0; i < 30 && Game.Screen() == "Main Camera + GUICamera"; i++) Keep("right", 0.4f, 12);
+	}
+
+	/// <summary>Saved experience for the stages before the given index, so that it is unlocked.</summary>
+	public static void Unlocked(int stage)
+	{
+		object[] pairs = new object[stage * 2];
+		for (int i = 0; i < stage; i++) { pairs[2 * i] = "Exp " + i; pairs[2 * i + 1] = 1; }
+		Saved(pairs);
+	}
+
 	public static CharacterClass Kitty { get { return (CharacterClass)Object.FindObjectOfType(typeof(CharacterClass)); } }
 
 	/// <summary>Swipes for that many seconds, every so many frames: left tail-whips, right swings the weapon.</summary>
