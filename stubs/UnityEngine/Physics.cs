@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's physics, plain and no more than the scripts need: rigidbodies move
 // under gravity and forces; colliders are boxes (a size the host sets, as a BoxCollider's, not rotated);
-// raycasts hit enabled colliders; when two boxes meet, OnCollisionEnter or, where either is a trigger,
+// raycasts hit enabled colliders, not one they start inside; when two boxes meet, OnCollisionEnter or, where either is a trigger,
 // OnTriggerEnter goes to the scripts of both, once per contact; a falling body stops on a solid box under it.
 using System;
 using System.Collections.Generic;
@@ -129,6 +129,8 @@ namespace UnityEngine
 				Vector3 min, max;
 				c.Box(out min, out max);
 				float t;
+				// As in the engine, a ray does not hit a collider it starts inside.
+				if (origin.x > min.x && origin.x < max.x && origin.y > min.y && origin.y < max.y && origin.z > min.z && origin.z < max.z) continue;
 				if (Slab(origin, d, min, max, out t) && t <= best)
 				{
 					best = t; hit = true;
