@@ -23,8 +23,8 @@ public static class Game
 			string name = scene;
 			Host.Register(scene, () => LevelScene.Build(name));
 		}
-		foreach (string scene in new[] { "Boss1Scene", "Boss2Scene" })
-			Host.Register(scene, null);
+		Host.Register("Boss1Scene", BossScene.Fox);
+		Host.Register("Boss2Scene", BossScene.Toad);
 		lastScreen = null;
 		Host.Load("OpeningScene");
 	}

@@ -13,6 +13,55 @@ public static class LevelScene
 	public static void Build(string scene)
 	{
 		bool tutorial = scene == "1_bamboo tutorial";
+		Hud(tutorial);
+		ScoreDisplay score = GameObject.Find("ScoreDisplay").GetComponent<ScoreDisplay>();
+
+		GameObject moduleControl = global::Build.Obj("ModuleController");
+		ModuleController modules = moduleControl.Add<ModuleController>();
+		global::Build.Obj("LevelController").Add<LevelController>();
+		SceneController sc = global::Build.Obj("SceneController").Add<SceneController>();
+		sc.test = global::Build.Character;
+		sc.moduleControl = moduleControl;
+		sc.scoreDisplay = score;
+		sc.gravity = -20f;
+		sc.camera_field_view = 60f;
+
+		// Moving enemies wait on a path beside the track until a module hands them its enemy path.
+		GameObject waiting = global::Build.Obj("WaitingPath").At(0, 0, 30);
+		Transform waitingPath = Path("Points", waiting, true);
+		sc.enemies = new EnemyClass[16];
+		for (int i = 0; i < 16; i++)
+		{
+			sc.enemies[i] = Enemy(i % 4, i / 4 + 1, "Enemy").GetComponent<EnemyClass>();
+			sc.enemies[i].transform.position = new Vector3(25, 0.5f, 30);
+			foreach (Transform point in waitingPath) sc.enemies[i].enemyPath.Add(point);
+		}
+		modules.standingEnemies = new GameObject[12];
+		for (int i = 0; i < 12; i++) modules.standingEnemies[i] = Enemy(i % 4, i / 3 + 1, "Stand");
+		modules.customModules1 = modules.customModules2 = modules.customModules3 = modules.customModules4 = modules.customModules5 = new GameObject[0];
+		modules.customModulePositions1 = modules.customModulePositions2 = modules.customModulePositions3 = modules.customModulePositions4 = modules.customModulePositions5 = new int[0];
+
+		// The end flag, four seconds short of the end of a level of twelve modules, time enough for the life bonus.
+		GameObject flag = global::Build.Obj("EndFlags", null, "EndFlag").At(580, 0, 3);
+		flag.Add<Animation>();
+		GameObject end = global::Build.Obj("EndTrigger").At(580, 0.5f, 0);
+		BoxCollider endBox = end.Add<BoxCollider>();
+		endBox.isTrigger = true;
+		endBox.size = new Vector3(1, 3, 6);
+		end.Add<AudioSource>().playOnAwake = false;
+		end.Add<EndTrigger>();
+
+		ObstacleClass[] plain = Obstacles(0), oneCoin = Obstacles(1), threeCoin = Obstacles(3);
+		GameObject coin = CoinPrefab();
+		modules.modules = new ModuleClass[3];
+		for (int i = 0; i < modules.modules.Length; i++) modules.modules[i] = Module("Module" + (i + 1), plain, oneCoin, threeCoin, coin, tutorial);
+		global::Build.Fill();
+	}
+
+	/// <summary>The cameras of a level or boss scene: the main camera with the health display, the HUD camera with
+	/// the score and pause button, the on-screen control buttons and the pause screen. Returns the main camera.</summary>
+	public static GameObject Hud(bool tutorial)
+	{
 		CameraControl cc = (CameraControl)Object.FindObjectOfType(typeof(CameraControl));
 
 		GameObject gui = global::Build.Obj("GUICamera");
@@ -66,47 +115,7 @@ public static class LevelScene
 		gui.transform.position = new Vector3(0, 500, 0);
 		controls.transform.position = new Vector3(0, 510, 0);
 		pause.transform.position = new Vector3(0, 520, 0);
-
-		GameObject moduleControl = global::Build.Obj("ModuleController");
-		ModuleController modules = moduleControl.Add<ModuleController>();
-		global::Build.Obj("LevelController").Add<LevelController>();
-		SceneController sc = global::Build.Obj("SceneController").Add<SceneController>();
-		sc.test = global::Build.Character;
-		sc.moduleControl = moduleControl;
-		sc.scoreDisplay = score;
-		sc.gravity = -20f;
-		sc.camera_field_view = 60f;
-
-		// Moving enemies wait on a path beside the track until a module hands them its enemy path.
-		GameObject waiting = global::Build.Obj("WaitingPath").At(0, 0, 30);
-		Transform waitingPath = Path("Points", waiting, true);
-		sc.enemies = new EnemyClass[16];
-		for (int i = 0; i < 16; i++)
-		{
-			sc.enemies[i] = Enemy(i % 4, i / 4 + 1, "Enemy").GetComponent<EnemyClass>();
-			sc.enemies[i].transform.position = new Vector3(25, 0.5f, 30);
-			foreach (Transform point in waitingPath) sc.enemies[i].enemyPath.Add(point);
-		}
-		modules.standingEnemies = new GameObject[12];
-		for (int i = 0; i < 12; i++) modules.standingEnemies[i] = Enemy(i % 4, i / 3 + 1, "Stand");
-		modules.customModules1 = modules.customModules2 = modules.customModules3 = modules.customModules4 = modules.customModules5 = new GameObject[0];
-		modules.customModulePositions1 = modules.customModulePositions2 = modules.customModulePositions3 = modules.customModulePositions4 = modules.customModulePositions5 = new int[0];
-
-		// The end flag, four seconds short of the end of a level of twelve modules, time enough for the life bonus.
-		GameObject flag = global::Build.Obj("EndFlags", null, "EndFlag").At(580, 0, 3);
-		flag.Add<Animation>();
-		GameObject end = global::Build.Obj("EndTrigger").At(580, 0.5f, 0);
-		BoxCollider endBox = end.Add<BoxCollider>();
-		endBox.isTrigger = true;
-		endBox.size = new Vector3(1, 3, 6);
-		end.Add<AudioSource>().playOnAwake = false;
-		end.Add<EndTrigger>();
-
-		ObstacleClass[] plain = Obstacles(0), oneCoin = Obstacles(1), threeCoin = Obstacles(3);
-		GameObject coin = CoinPrefab();
-		modules.modules = new ModuleClass[3];
-		for (int i = 0; i < modules.modules.Length; i++) modules.modules[i] = Module("Module" + (i + 1), plain, oneCoin, threeCoin, coin, tutorial);
-		global::Build.Fill();
+		return main;
 	}
 
 	static GameObject Icon(string name)
@@ -116,7 +125,7 @@ public static class LevelScene
 		return icon;
 	}
 
-	static GameObject CoinPrefab() { return Coin(null).Prefab(); }
+	public static GameObject CoinPrefab() { return Coin(null).Prefab(); }
 
 	static GameObject Coin(GameObject parent)
 	{
@@ -190,7 +199,7 @@ public static class LevelScene
 		return mc;
 	}
 
-	static Transform Path(string name, GameObject module, bool backwards)
+	public static Transform Path(string name, GameObject module, bool backwards)
 	{
 		GameObject path = global::Build.Obj(name, module);
 		for (int i = 1; i <= 6; i++)
@@ -201,7 +210,7 @@ public static class LevelScene
 	static readonly string[] kinds = { "Pig", "Rat", "Bird", "Chameleon" };
 
 	// An enemy prefab of a kind (0 pig, 1 rat, 2 bird, 3 chameleon) and strength 1 to 4.
-	static GameObject Enemy(int kind, int strength, string prefix)
+	public static GameObject Enemy(int kind, int strength, string prefix)
 	{
 		GameObject e = global::Build.Prefab(prefix + kinds[kind], "EnemyStand");
 		e.Add<MeshRenderer>().material = new Material(kinds[kind]);

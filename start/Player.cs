@@ -38,20 +38,22 @@ public static class Player
 		kitty.trails = new[] { Build.Obj("Trail", p).Add<TrailRenderer>() };
 		string[] effects = { "death", "hardland", "medland", "slide", "softland", "jump2", "jump1", "run", "armordeath" };
 		kitty.particles = new ParticleSystem[effects.Length];
+		// The running and sliding dust is kept and moved by CharacterClass itself: it loops.
 		for (int i = 0; i < effects.Length; i++) kitty.particles[i] = Effect(effects[i]).GetComponent<ParticleSystem>();
+		kitty.particles[3].loop = kitty.particles[7].loop = true;
 		kitty.deathParticle = Effect("deathParticle");
 		kitty.doubleJumpParticle = Effect("doubleJumpParticle");
 		kitty.spawnParticle = Effect("spawnParticle");
 		return p;
 	}
 
-	/// <summary>A particle effect prefab, with its sound, that removes itself once it has played.</summary>
-	public static GameObject Effect(string name)
+	/// <summary>A particle effect prefab, with its sound, that removes itself (and what holds it) once it has played.</summary>
+	public static GameObject Effect(string name, bool selfDestroy = true)
 	{
 		GameObject e = Build.Prefab(name);
 		e.Add<ParticleSystem>();
 		e.Add<AudioSource>().playOnAwake = false;
-		e.Add<ParticleSelfDestroy>();
+		if (selfDestroy) e.Add<ParticleSelfDestroy>();
 		return e;
 	}
 

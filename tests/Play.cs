@@ -111,6 +111,32 @@ public static class Play
 		}
 	}
 
+	/// <summary>Plays a boss fight as a player would: jumps what lies on the track ahead, tail-whips a bomb, a shell or an enemy
+	/// about to hit, throws a shuriken now and then; until the condition holds or the time is up.</summary>
+	public static void Fight(float seconds, System.Func<bool> until)
+	{
+		int lastJump = -100, lastWhip = -100;
+		for (int f = 0; f < seconds / Host.step && !until(); f++)
+		{
+			CharacterClass k = Kitty;
+			Vector3 fwd = k.transform.forward;
+			foreach (string tag in new[] { "FoxObstacle", "Shell", "Untagged", "EnemyStand" })
+				foreach (GameObject o in GameObject.FindGameObjectsWithTag(tag))
+				{
+					bool jump = tag == "FoxObstacle";
+					Vector3 d = o.transform.position - k.transform.position;
+					d.y = 0;
+					if (!jump && o.GetComponent<FoxBomb>() == null && o.GetComponent<Shells>() == null && tag != "EnemyStand") continue;
+					float ahead = Vector3.Dot(d, fwd);
+					if (ahead < 0 || ahead > (jump ? 4f : 3f) || (d - fwd * ahead).magnitude > 1.2f) continue;
+					if (jump && f - lastJump > 30) { Host.Key(KeyCode.UpArrow); lastJump = f; }
+					if (!jump && f - lastWhip > 16) { Host.Key(KeyCode.LeftArrow); lastWhip = f; }
+				}
+			if (f % 90 == 45) Host.Key(KeyCode.Space);
+			Host.Frame();
+		}
+	}
+
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	public static Settings Settings { get { return Find<Settings>("Settings"); } }
 	public static DatabaseUsage Database { get { return Find<DatabaseUsage>("DatabaseAccess"); } }

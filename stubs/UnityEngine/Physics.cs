@@ -58,11 +58,14 @@ namespace UnityEngine
 		public void Sleep() { sleeping = true; v = Vector3.zero; }
 		public void WakeUp() { sleeping = false; }
 		public bool IsSleeping() { return sleeping; }
+		internal float fell;
 		internal void Integrate(float dt)
 		{
+			fell = 0;
 			if (isKinematic || sleeping || dt <= 0) return;
 			if (useGravity) v = v + Physics.gravity * dt;
 			if (drag > 0) v = v * Math.Max(0, 1 - drag * dt);
+			if (v.y < 0) fell = -v.y * dt;
 			transform.position = transform.position + v * dt;
 		}
 	}
@@ -183,12 +186,16 @@ namespace UnityEngine
 					Rigidbody ra = bodies[i], rb = bodies[j];
 					if (ReferenceEquals(ra, rb)) continue;
 					Vector3 amin = mins[i], amax = maxs[i], bmin = mins[j], bmax = maxs[j];
+					// Against a box with no body, a falling body's box covers the height it fell this step, so that
+					// it cannot drop through the box.
+					if (ra == null) bmax.y += rb.fell;
+					if (rb == null) amax.y += ra.fell;
 					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
 					Collider a = cols[i], b = cols[j];
 					if (!a.isTrigger && !b.isTrigger)
 					{
-						Land(ra, amin, amax, bmin, bmax);
-						Land(rb, bmin, bmax, amin, amax);
+						Land(ra, amin, maxs[i], bmin, bmax);
+						Land(rb, bmin, maxs[j], amin, amax);
 					}
 					KeyValuePair<Collider, Collider> key = new KeyValuePair<Collider, Collider>(a, b);
 					now.Add(key);
@@ -222,11 +229,11 @@ namespace UnityEngine
 			if (rb != null && !ReferenceEquals(rb.gameObject, c.gameObject)) Engine.Send(rb.gameObject, message, arg);
 		}
 
-		// A falling body stops on top of a solid box under it.
+		// A falling body stops on top of a solid box under it, if its centre was above that box before this step.
 		static void Land(Rigidbody body, Vector3 min, Vector3 max, Vector3 otherMin, Vector3 otherMax)
 		{
 			if (body == null || body.isKinematic || body.velocity.y > 0) return;
-			float centre = (min.y + max.y) / 2;
+			float centre = (min.y + max.y) / 2 + body.fell;
 			if (centre < (otherMin.y + otherMax.y) / 2 || centre < otherMax.y) return;
 			Vector3 p = body.transform.position;
 			p.y += otherMax.y - min.y;
