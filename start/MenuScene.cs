@@ -35,7 +35,9 @@ public static class MenuScene
 		// Home.
 		cc.home = global::Build.Screen("HomeScreen", "HomeCamera", menu, out l, out s); cc.audio_home = l;
 		foreach (string b in new[] { "PlayMenu", "MyKitty", "Options", "Credits", "GameCenter" }) global::Build.Button(b, s);
-		global::Build.Plane("BuyCreditsCoin", s).Add<MainMenuBuyCreditsButton>();
+		MainMenuBuyCreditsButton coinButton = global::Build.Plane("BuyCreditsCoin", s).Add<MainMenuBuyCreditsButton>();
+		coinButton.coin = global::Build.Quad("SpinningCoin", coinButton.gameObject);
+		coinButton.buttonParticle = global::Build.Obj("CoinSparkle", coinButton.gameObject).Add<ParticleSystem>();
 		global::Build.Plane("GameCenterButton", s).Add<GameCenterButton>();
 		int[] unlocks = { 6, 11, 17, 22 };
 		for (int i = 0; i < unlocks.Length; i++)
