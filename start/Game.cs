@@ -37,11 +37,12 @@ public static class Game
 		switch (words[0].ToLowerInvariant())
 		{
 			case "": case "#": break;
-			case "quit": return false;
+			case "quit": Host.Quit(); return false;
 			case "tap":
 				GameObject target = Visible(arg);
 				if (target == null) Console.WriteLine("Nothing named \"" + arg + "\" is on the screen.");
-				else { Host.Click(target); Host.Frames(2); }
+				else if (Clickable(target)) { Host.Click(target); Host.Frames(2); }
+				else { Host.Touch(ScreenOf(target).WorldToScreenPoint(target.transform.position)); Host.Frames(2); }
 				break;
 			case "swipe":
 				switch (arg.ToLowerInvariant())
@@ -72,6 +73,18 @@ public static class Game
 		if (screen != lastScreen) Console.WriteLine("[screen] " + screen);
 		lastScreen = screen;
 		return true;
+	}
+
+	// An object whose scripts take mouse clicks is clicked; one that only a touch reaches (a plane that
+	// another script raycasts for) is touched where it shows on its screen.
+	static bool Clickable(GameObject go)
+	{
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			for (System.Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				if (t.GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null
+					|| t.GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null)
+					return true;
+		return false;
 	}
 
 	static CameraControl Cameras() { return (CameraControl)UnityEngine.Object.FindObjectOfType(typeof(CameraControl)); }

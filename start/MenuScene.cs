@@ -112,7 +112,6 @@ public static class MenuScene
 		// Options.
 		cc.options = global::Build.Screen("OptionsScreen", "OptionsCamera", menu, out l, out s); cc.audio_options = l;
 		global::Build.Button("MainMenu", s);
-		global::Build.Button("ControlSelect", s);
 		foreach (string b in new[] { "SoundButton", "MusicButton" }) global::Build.Plane(b, s).Add<SoundSwitch>();
 		ControlTypeSwitch swype = global::Build.Plane("SwypeSwitch", s).Add<ControlTypeSwitch>();
 		ControlTypeSwitch buttons = global::Build.Plane("ButtonSwitch", s).Add<ControlTypeSwitch>();
@@ -231,7 +230,10 @@ public static class MenuScene
 		global::Build.Plane("EarnSharingReward", s).Add<EarnCoinRewardButton>().rewardCredits = 100;
 		Camera twitter = global::Build.Screen("TwitterScreen", "TwitterCamera", menu, out l, out s);
 		TwitterOverlay overlay = global::Build.Plane("Overlay_Twitter", s).Add<TwitterOverlay>();
+		overlay.transform.localPosition = new Vector3(0, 0, 12);
+		overlay.GetComponent<BoxCollider>().size = new Vector3(20, 12, 1);
 		overlay.tweetButton = global::Build.Plane("Tweet", s).transform;
+		overlay.tweetButton.localPosition = new Vector3(2, -1, 10);
 
 		foreach (Buttons b in menu.GetComponentsInChildren<Buttons>())
 		{

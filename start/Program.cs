@@ -9,8 +9,9 @@ public static class Program
 		Console.WriteLine("Commands: tap NAME, swipe up|down|left|right, key KEYCODE, wait SECONDS, show, quit");
 		UnityEngine.Host.Frames(2);
 		string line;
-		while ((line = Console.ReadLine()) != null)
-			if (!Game.Run(line)) break;
+		bool running = true;
+		while (running && (line = Console.ReadLine()) != null) running = Game.Run(line);
+		if (running) UnityEngine.Host.Quit();
 		return 0;
 	}
 }

@@ -9,9 +9,10 @@ public static class Play
 {
 	public static string Prefs;
 
-	/// <summary>Starts the game with no saved data and waits until the menu has slid in.</summary>
+	/// <summary>Starts the game with no saved data, a store that does not pay, and waits until the menu has slid in.</summary>
 	public static void Start()
 	{
+		GoogleIAB.testStorePays = false;
 		Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid().ToString("N") + ".txt");
 		Restart();
 	}
@@ -19,10 +20,15 @@ public static class Play
 	/// <summary>Starts the program again on the same saved data, and waits (5 s: until the menu has slid in).</summary>
 	public static void Restart(float wait = 5)
 	{
+		bool pays = GoogleIAB.testStorePays;
+		Host.Quit();
 		PlayerPrefs.path = Prefs;
 		FacebookAndroid.Reset();
 		TwitterAndroid.Reset();
-		GoogleIAB.testStorePays = false;
+		GoogleIAB.Reset();
+		GoogleIAB.testStorePays = pays;
+		FlurryAndroid.calls.Clear();
+		Chartboost.CBBinding.calls.Clear();
 		Random.seed = 7;
 		Game.Start();
 		Host.Wait(wait);

@@ -8,11 +8,12 @@ namespace Chartboost
 	{
 		/// <summary>What the game asked, in order.</summary>
 		public static readonly List<string> calls = new List<string>();
+		static void Record(string call) { calls.Add(call); System.Console.WriteLine("[Chartboost] " + call); }
 
-		public static void init() { calls.Add("init"); }
-		public static void cacheInterstitial(string location) { calls.Add("cacheInterstitial " + location); }
+		public static void init() { Record("init"); }
+		public static void cacheInterstitial(string location) { Record("cacheInterstitial " + location); }
 		public static bool hasCachedInterstitial(string location) { return false; }
-		public static void showInterstitial(string location) { calls.Add("showInterstitial " + location); }
-		public static bool onBackPressed() { calls.Add("onBackPressed"); return false; }
+		public static void showInterstitial(string location) { Record("showInterstitial " + location); }
+		public static bool onBackPressed() { Record("onBackPressed"); return false; }
 	}
 }

@@ -27,24 +27,25 @@ public static class FacebookAndroid
 {
 	/// <summary>What the game asked, in order.</summary>
 	public static readonly List<string> calls = new List<string>();
+	static void Record(string call) { calls.Add(call); System.Console.WriteLine("[Facebook] " + call); }
 	static bool session;
 	static readonly List<object> permissions = new List<object>();
 
 	/// <summary>Logs out and forgets the calls (a fresh device).</summary>
 	public static void Reset() { calls.Clear(); session = false; permissions.Clear(); }
-	public static void init(bool printKeyHash) { calls.Add("init"); }
+	public static void init(bool printKeyHash) { Record("init"); }
 	public static bool isSessionValid() { return session; }
 	public static List<object> getSessionPermissions() { return new List<object>(permissions); }
 	public static void loginWithReadPermissions(string[] perms)
 	{
-		calls.Add("loginWithReadPermissions " + string.Join(",", perms));
+		Record("loginWithReadPermissions " + string.Join(",", perms));
 		session = true;
 		foreach (string p in perms) if (!permissions.Contains(p)) permissions.Add(p);
 		FacebookManager.SessionOpened();
 	}
 	public static void reauthorizeWithPublishPermissions(string[] perms, FacebookSessionDefaultAudience defaultAudience)
 	{
-		calls.Add("reauthorizeWithPublishPermissions " + string.Join(",", perms) + " " + defaultAudience);
+		Record("reauthorizeWithPublishPermissions " + string.Join(",", perms) + " " + defaultAudience);
 		foreach (string p in perms) if (!permissions.Contains(p)) permissions.Add(p);
 		FacebookManager.Reauthorized();
 	}
@@ -52,7 +53,7 @@ public static class FacebookAndroid
 	{
 		List<string> pairs = new List<string>();
 		foreach (KeyValuePair<string, string> kv in parameters) pairs.Add(kv.Key + "=" + kv.Value);
-		calls.Add("showDialog " + dialogType + " " + string.Join("; ", pairs));
+		Record("showDialog " + dialogType + " " + string.Join("; ", pairs));
 		FacebookManager.DialogCompleted("fbconnect://success?post_id=" + calls.Count);
 	}
 }

@@ -29,6 +29,12 @@ public static class GoogleIABManager
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
+	internal static void Clear()
+	{
+		billingSupportedEvent = null; billingNotSupportedEvent = null; queryInventorySucceededEvent = null; queryInventoryFailedEvent = null;
+		purchaseCompleteAwaitingVerificationEvent = null; purchaseSucceededEvent = null; purchaseFailedEvent = null;
+		consumePurchaseSucceededEvent = null; consumePurchaseFailedEvent = null;
+	}
 	internal static void Supported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
 	internal static void NotSupported(string error) { if (billingNotSupportedEvent != null) billingNotSupportedEvent(error); }
 	internal static void Purchased(GooglePurchase p) { if (purchaseSucceededEvent != null) purchaseSucceededEvent(p); }
@@ -41,29 +47,38 @@ public static class GoogleIAB
 {
 	/// <summary>What the game asked, in order.</summary>
 	public static readonly List<string> calls = new List<string>();
+	static void Record(string call) { calls.Add(call); System.Console.WriteLine("[Google billing] " + call); }
 	/// <summary>For a test's own call only: billing is supported and purchases answer as paid.</summary>
 	public static bool testStorePays;
 
+	/// <summary>A fresh device: no listeners, no calls, no paying store.</summary>
+	public static void Reset()
+	{
+		calls.Clear();
+		testStorePays = false;
+		GoogleIABManager.Clear();
+	}
+
 	public static void init(string publicKey)
 	{
-		calls.Add("init");
+		Record("init");
 		if (testStorePays) GoogleIABManager.Supported();
 		else GoogleIABManager.NotSupported("Billing is not supported on this device");
 	}
 	public static void queryInventory(string[] skus)
 	{
-		calls.Add("queryInventory " + string.Join(",", skus));
+		Record("queryInventory " + string.Join(",", skus));
 		GoogleIABManager.Inventory();
 	}
 	public static void purchaseProduct(string sku)
 	{
-		calls.Add("purchaseProduct " + sku);
+		Record("purchaseProduct " + sku);
 		if (testStorePays) GoogleIABManager.Purchased(new GooglePurchase(sku));
 		else GoogleIABManager.PurchaseFailed("Billing is not supported on this device");
 	}
 	public static void consumeProduct(string sku)
 	{
-		calls.Add("consumeProduct " + sku);
+		Record("consumeProduct " + sku);
 		GoogleIABManager.Consumed(new GooglePurchase(sku));
 	}
 }

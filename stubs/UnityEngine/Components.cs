@@ -93,6 +93,13 @@ namespace UnityEngine
 			}
 		}
 		public static Camera mainCamera { get { return main; } }
+		/// <summary>Host entry: where a point in the world shows on the screen, the inverse of ScreenPointToRay.</summary>
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			float half = (float)Math.Tan(fov * Mathf.Deg2Rad / 2), aspect = (float)Screen.width / Screen.height;
+			return new Vector3((local.x / local.z / (half * aspect) + 1) / 2 * Screen.width, (local.y / local.z / half + 1) / 2 * Screen.height, local.z);
+		}
 		/// <summary>A ray from the camera through the screen point: the screen centre looks along the camera's forward.</summary>
 		public Ray ScreenPointToRay(Vector3 position)
 		{

@@ -36,6 +36,12 @@ namespace UnityEngine
 			Engine.Input(0).mouseDown = target;
 			Engine.Input(1).mouseUp = target;
 		}
+		/// <summary>A finger put down on that point of the screen in the next frame and lifted in the one after.</summary>
+		public static void Touch(Vector2 position)
+		{
+			Engine.Input(0).touch = new Touch(position, TouchPhase.Began);
+			Engine.Input(1).touch = new Touch(position, TouchPhase.Ended);
+		}
 		/// <summary>A key pressed in the next frame and released in the one after.</summary>
 		public static void Key(KeyCode key)
 		{
@@ -49,6 +55,13 @@ namespace UnityEngine
 			Engine.Input(0).touch = new Touch(start, TouchPhase.Began);
 			Engine.Input(1).touch = new Touch(start + new Vector2(dx, dy), TouchPhase.Moved);
 			Engine.Input(2).touch = new Touch(start + new Vector2(dx, dy), TouchPhase.Ended);
+		}
+		/// <summary>The application quits: every object in the scene is destroyed, with OnDisable and OnDestroy.</summary>
+		public static void Quit()
+		{
+			foreach (GameObject go in Engine.all.ToArray())
+				if (go.inScene && ReferenceEquals(go.transform.parentT, null)) Engine.Destroy(go, 0);
+			Engine.EndOfFrame();
 		}
 		/// <summary>Every object in the scene, active or not (prefabs aside).</summary>
 		public static List<GameObject> SceneObjects()
@@ -358,6 +371,12 @@ namespace UnityEngine
 			return v;
 		}
 
+		internal static void EndOfFrame()
+		{
+			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
+				if (d.Value <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.Key); }
+		}
+
 		internal static void LoadNow(string name)
 		{
 			int index = scenes.FindIndex(s => s.Key == name);
@@ -428,8 +447,7 @@ namespace UnityEngine
 			foreach (GameObject go in ActiveObjects())
 				foreach (Component c in go.components) c.Advance(Time.deltaTime);
 
-			foreach (KeyValuePair<Object, float> d in destroyQueue.ToArray())
-				if (d.Value <= Time.time) { destroyQueue.Remove(d); DestroyNow(d.Key); }
+			EndOfFrame();
 
 			if (pendingLevel != null)
 			{
