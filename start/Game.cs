@@ -156,9 +156,12 @@ public static class Game
 		if (s != null) text.AppendLine("worn: " + Worn(s.GetComponent<Settings>()));
 		CharacterClass player = (CharacterClass)UnityEngine.Object.FindObjectOfType(typeof(CharacterClass));
 		GameObject score = GameObject.Find("ScoreDisplay");
-		if (player != null && score != null && s != null)
-			text.AppendLine("lives: " + player.Lives + "  score: " + score.GetComponent<ScoreDisplay>().GetScore() + "  kills: " + s.GetComponent<Settings>().enemiesKilled
-				+ "  progress: " + (int)(player.pathPosition * 100) + "% of this module, " + s.GetComponent<Settings>().modulesToComplete + " modules in the level");
+		if (player == null || score == null || s == null) return text.ToString();
+		text.Append("lives: " + player.Lives + "  score: " + score.GetComponent<ScoreDisplay>().GetScore() + "  kills: " + s.GetComponent<Settings>().enemiesKilled);
+		GameObject fox = GameObject.Find("Boss"), toad = GameObject.Find("ToadAnimations3");
+		if (fox != null) text.AppendLine("  fox lives: " + fox.GetComponent<FoxBoss>().lives);
+		else if (toad != null) text.AppendLine("  toad lives: " + toad.GetComponent<ToadScript>().lives);
+		else text.AppendLine("  progress: " + (int)(player.pathPosition * 100) + "% of this module, " + s.GetComponent<Settings>().modulesToComplete + " modules in the level");
 		return text.ToString();
 	}
 

@@ -26,6 +26,10 @@ public class ResultsTests
 		int again = Play.Find<ScoreDisplay>("ScoreDisplay").GetScore();
 		Assert.Equal(System.Math.Max(score, again), PlayerPrefs.GetInt("Exp 0", 0));
 		Assert.True(Play.Database.credits - credits - again == 0 || again > score);
+		Host.Wait(1.2f);
+		if (Game.Screen().Contains("Bonus")) Play.Tap("Bonus");
+		Play.Tap("LevelSelection");
+		Assert.Equal("LevelSelectCamera", Game.Screen());
 	}
 
 	[Theory]

@@ -33,6 +33,11 @@ public class SettingsTests
 		Assert.True(s.IsEquiped("Skins", 3));
 		Assert.False(s.IsEquiped("Staves", 1));
 		Assert.True(s.claw2 && s.darkArmor && s.skin3);
+		Play.Tap("Options");
+		Play.Tap("MainMenu");
+		Host.Frames(2);
+		Assert.Equal("furMaterials3", Play.Kitty.mesh.renderer.material.name);
+		Assert.Equal("Claw2", Play.Kitty.currentWeapon.name);
 		Assert.Empty(Host.Errors);
 	}
 
