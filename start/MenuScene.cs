@@ -11,6 +11,7 @@ public static class MenuScene
 	public static void Build()
 	{
 		GameObject settings = global::Build.Obj("Settings", null, "Settings");
+		settings.Add<DontDestroy>();
 		settings.Add<Settings>().characterXML = global::Build.Character;
 
 		GameObject menu = global::Build.Obj("Menu");

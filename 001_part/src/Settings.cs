@@ -53,7 +53,8 @@ public class Settings : MonoBehaviour {
 	private GameObject shownOn;
 
 	void Awake () {
-		// Only one Settings lives across scene loads: a second one leaves at once.
+		// The object is kept across scene loads by DontDestroy; a second Settings, made by a later load of
+		// the menu, leaves at once, so that every lookup finds the first.
 		foreach(GameObject other in GameObject.FindGameObjectsWithTag("Settings")){
 			if(other != gameObject && other.GetComponent<Settings>() != null){
 				gameObject.SetActive(false);
@@ -61,7 +62,6 @@ public class Settings : MonoBehaviour {
 				return;
 			}
 		}
-		DontDestroyOnLoad(gameObject);
 	}
 
 	void Update () {
