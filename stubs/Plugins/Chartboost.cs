@@ -1,4 +1,4 @@
-// Stand-in for the Chartboost ad plug-in (Chartboost.CBBinding): calls are recorded; no ad is ever
+// Stand-in for the Chartboost ad plug-in (Chartboost.CBBinding): calls are recorded and printed; no ad is ever
 // cached, so none is shown, and the back key is never taken by an ad.
 using System.Collections.Generic;
 

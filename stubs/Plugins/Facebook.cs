@@ -1,5 +1,5 @@
 // Stand-in for the Prime31 Facebook plug-in for Android (FacebookAndroid, FacebookManager). No network:
-// each call is recorded and answered through the plug-in's own events: a log-in opens a session with
+// each call is recorded, printed and answered through the plug-in's own events: a log-in opens a session with
 // the permissions asked, a re-authorisation adds them, and a dialog completes.
 using System;
 using System.Collections.Generic;

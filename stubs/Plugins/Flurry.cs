@@ -1,5 +1,5 @@
 // Stand-in for the Prime31 Flurry analytics plug-in for Android (FlurryAndroid): sessions and events
-// are recorded, nothing is sent.
+// are recorded and printed, nothing is sent.
 using System.Collections.Generic;
 
 public static class FlurryAndroid

@@ -1,7 +1,7 @@
 // Stand-in for the Prime31 Google in-app billing plug-in (GoogleIAB, GoogleIABManager, GooglePurchase,
 // GoogleSkuInfo). There is no store here: init answers billingNotSupportedEvent and a purchase answers
 // purchaseFailedEvent, so nothing is paid. Only a test's own call (testStorePays) makes init answer
-// billingSupportedEvent and a purchase purchaseSucceededEvent. Every call is recorded.
+// billingSupportedEvent and a purchase purchaseSucceededEvent. Every call is recorded and printed.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for the Prime31 Twitter plug-in for Android (TwitterAndroid). No network: each call is
-// recorded; the log-in dialog logs the player in.
+// recorded and printed; the log-in dialog logs the player in.
 using System.Collections.Generic;
 
 public static class TwitterAndroid
