@@ -42,7 +42,7 @@ public static class Game
 				GameObject target = Visible(arg);
 				if (target == null) Console.WriteLine("Nothing named \"" + arg + "\" is on the screen.");
 				else if (Clickable(target)) { Host.Click(target); Host.Frames(2); }
-				else { Host.Touch(ScreenOf(target).WorldToScreenPoint(target.transform.position)); Host.Frames(2); }
+				else { Host.Touch((ScreenOf(target) ?? Camera.main).WorldToScreenPoint(target.transform.position)); Host.Frames(2); }
 				break;
 			case "swipe":
 				switch (arg.ToLowerInvariant())
@@ -129,15 +129,18 @@ public static class Game
 		return onOverlay ?? onCurrent ?? any;
 	}
 
-	// The camera of the screen an object is on: the nearest camera among its ancestors' children.
+	// The camera of the screen an object is on: the nearest ancestor that is a camera, or has one among its children.
 	static Camera ScreenOf(GameObject go)
 	{
 		for (Transform t = go.transform.parent; t != null; t = t.parent)
+		{
+			if (t.GetComponent<Camera>() != null) return t.GetComponent<Camera>();
 			foreach (Transform child in t)
 			{
 				Camera c = child.GetComponent<Camera>();
 				if (c != null) return c;
 			}
+		}
 		return null;
 	}
 

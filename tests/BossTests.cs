@@ -56,7 +56,7 @@ public class BossTests
 		CustomCamera aim = GameObject.Find("Main Camera").GetComponent<CustomCamera>();
 		Host.Wait(4);
 		Game.Run("key Space");
-		Game.Run("key Space");
+		Play.Tap("FireShuriken");
 		Assert.Equal(3, aim.shurikenCount);
 		Assert.Equal(2, Object.FindObjectsOfType(typeof(Shuriken)).Length);
 		Play.Fight(5, () => aim.shurikenCount != 3);
