@@ -15,7 +15,6 @@ public class LevelTests
 		float normal = Play.Kitty.pathPosition - start;
 		Assert.InRange(normal, 0.09f, 0.11f);
 
-		Play.Tap("MainMenu");
 		Play.Start();
 		Play.IntoBambooLevel1(true, true);
 		Host.Wait(3.7f);
