@@ -21,11 +21,10 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Material(string name) { this.name = name; }
 		public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
 	}
 
 	public class Renderer : Component
@@ -33,7 +32,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material material;
 		Material[] mats;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return mats ?? new Material[] { material }; } set { mats = value; } }
 	}
 	public class MeshRenderer : Renderer { }
@@ -82,7 +80,6 @@ namespace UnityEngine
 		public float fov = 60f;
 		public Color backgroundColor;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public float fieldOfView { get { return fov; } set { fov = value; } }
 		public static Camera main
 		{
 			get
@@ -116,7 +113,7 @@ namespace UnityEngine
 	public sealed class AnimationState
 	{
 		public string name;
-		public float time, speed = 1f, length = 1f, weight = 1f;
+		public float time, speed = 1f, length = 1f;
 		public int layer;
 		public WrapMode wrapMode = WrapMode.Default;
 		public AnimationBlendMode blendMode;
@@ -139,7 +136,6 @@ namespace UnityEngine
 		}
 		public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.playing) return true; return false; } }
 		public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.playing; }
-		public bool Play() { foreach (AnimationState s in states.Values) return Play(s.name); return false; }
 		public bool Play(string animation)
 		{
 			AnimationState target = this[animation];
@@ -149,7 +145,6 @@ namespace UnityEngine
 		}
 		public void CrossFade(string animation) { if (!IsPlaying(animation)) Play(animation); }
 		public void Stop() { foreach (AnimationState s in states.Values) { s.playing = false; s.time = 0; } }
-		public void Stop(string name) { AnimationState s; if (states.TryGetValue(name, out s)) { s.playing = false; s.time = 0; } }
 		internal override void AfterClone(Dictionary<Object, Object> map) { states = new Dictionary<string, AnimationState>(); }
 		internal override void Advance(float dt)
 		{
@@ -179,7 +174,7 @@ namespace UnityEngine
 		float age;
 		bool playing, paused;
 		Particle[] particles = new Particle[0];
-		public bool isPlaying { get { return playing && !paused; } }
+		bool isPlaying { get { return playing && !paused; } }
 		public void Play() { playing = true; paused = false; age = 0; }
 		public void Stop() { playing = false; }
 		public void Pause() { paused = true; }
@@ -189,7 +184,6 @@ namespace UnityEngine
 			this.particles = new Particle[size];
 			Array.Copy(particles, this.particles, Math.Min(size, particles.Length));
 		}
-		public int GetParticles(Particle[] into) { Array.Copy(particles, into, Math.Min(into.Length, particles.Length)); return particles.Length; }
 		internal override void EngineAwake() { Play(); }
 		internal override void Advance(float dt)
 		{

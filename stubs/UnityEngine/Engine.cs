@@ -216,7 +216,6 @@ namespace UnityEngine
 		{
 			invokes.Add(new InvokeEntry { mb = mb, name = name, at = Time.time + time, rate = rate });
 		}
-		internal static void CancelInvokes(MonoBehaviour mb) { invokes.RemoveAll(i => ReferenceEquals(i.mb, mb)); }
 
 		internal static void StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{

@@ -36,9 +36,8 @@ namespace UnityEngine
 	{
 		Vector3 v;
 		bool sleeping;
-		public Vector3 angularVelocity;
 		public bool useGravity = true, isKinematic, freezeRotation;
-		public float mass = 1f, drag;
+		public float mass = 1f;
 		public Vector3 velocity { get { return v; } set { v = value; sleeping = false; } }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
@@ -64,7 +63,6 @@ namespace UnityEngine
 			fell = 0;
 			if (isKinematic || sleeping || dt <= 0) return;
 			if (useGravity) v = v + Physics.gravity * dt;
-			if (drag > 0) v = v * Math.Max(0, 1 - drag * dt);
 			if (v.y < 0) fell = -v.y * dt;
 			transform.position = transform.position + v * dt;
 		}
@@ -73,11 +71,10 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		Vector3 p;
-		Collider mine, theirs;
-		internal ContactPoint(Vector3 point, Collider thisCollider, Collider otherCollider) { p = point; mine = thisCollider; theirs = otherCollider; }
+		Collider mine;
+		internal ContactPoint(Vector3 point, Collider thisCollider) { p = point; mine = thisCollider; }
 		public Vector3 point { get { return p; } }
 		public Collider thisCollider { get { return mine; } }
-		public Collider otherCollider { get { return theirs; } }
 	}
 
 	public class Collision
@@ -85,8 +82,6 @@ namespace UnityEngine
 		readonly Collider other;
 		readonly ContactPoint[] points;
 		internal Collision(Collider other, ContactPoint[] points) { this.other = other; this.points = points; }
-		public Collider collider { get { return other; } }
-		public Rigidbody rigidbody { get { return other.attachedRigidbody; } }
 		public GameObject gameObject { get { return other.gameObject; } }
 		public Transform transform { get { return other.transform; } }
 		public ContactPoint[] contacts { get { return points; } }
@@ -97,9 +92,7 @@ namespace UnityEngine
 		internal Collider hitCollider;
 		internal Vector3 hitPoint;
 		internal float hitDistance;
-		public Collider collider { get { return hitCollider; } }
 		public Transform transform { get { return hitCollider == null ? null : hitCollider.transform; } }
-		public Rigidbody rigidbody { get { return hitCollider == null ? null : hitCollider.attachedRigidbody; } }
 		public Vector3 point { get { return hitPoint; } }
 		public float distance { get { return hitDistance; } }
 	}
@@ -214,8 +207,8 @@ namespace UnityEngine
 				if (a.isTrigger || b.isTrigger) { Tell(a, "OnTriggerEnter", b); Tell(b, "OnTriggerEnter", a); }
 				else
 				{
-					Tell(a, "OnCollisionEnter", new Collision(b, new[] { new ContactPoint(point, a, b) }));
-					Tell(b, "OnCollisionEnter", new Collision(a, new[] { new ContactPoint(point, b, a) }));
+					Tell(a, "OnCollisionEnter", new Collision(b, new[] { new ContactPoint(point, a) }));
+					Tell(b, "OnCollisionEnter", new Collision(a, new[] { new ContactPoint(point, b) }));
 				}
 			}
 		}

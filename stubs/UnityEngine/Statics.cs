@@ -31,7 +31,6 @@ namespace UnityEngine
 	{
 		static float scaled, real, delta, scale = 1f;
 		internal static float levelLoaded;
-		public static int frameCount;
 		public static float time { get { return scaled; } }
 		public static float deltaTime { get { return delta; } }
 		public static float realtimeSinceStartup { get { return real; } }
@@ -39,12 +38,11 @@ namespace UnityEngine
 		public static float timeScale { get { return scale; } set { scale = value; } }
 		internal static void Advance(float step)
 		{
-			frameCount++;
 			real += step;
 			delta = step * scale;
 			scaled += delta;
 		}
-		internal static void Reset() { scaled = real = delta = levelLoaded = 0; scale = 1f; frameCount = 0; }
+		internal static void Reset() { scaled = real = delta = levelLoaded = 0; scale = 1f; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -56,7 +54,6 @@ namespace UnityEngine
 		public Touch(Vector2 position, TouchPhase phase) { pos = position; ph = phase; }
 		public Vector2 position { get { return pos; } }
 		public TouchPhase phase { get { return ph; } }
-		public int fingerId { get { return 0; } }
 	}
 
 	public enum KeyCode
@@ -135,10 +132,7 @@ namespace UnityEngine
 			int i;
 			return Values().TryGetValue(key, out v) && int.TryParse(v, out i) ? i : defaultValue;
 		}
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static void SetInt(string key, int value) { Values()[key] = value.ToString(); Write(); }
-		public static bool HasKey(string key) { return Values().ContainsKey(key); }
-		public static void DeleteAll() { Values().Clear(); Write(); }
 	}
 
 	public sealed class Debug
