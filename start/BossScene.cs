@@ -128,7 +128,8 @@ public static class BossScene
 		shells.upForce = 5;
 		bc.shell = shell;
 		bc.standingEnemy = new GameObject[4];
-		for (int i = 0; i < 4; i++) bc.standingEnemy[i] = LevelScene.Enemy(i, 1, "Stand");
+		LevelScene.EnemyParts parts = new LevelScene.EnemyParts();
+		for (int i = 0; i < 4; i++) bc.standingEnemy[i] = LevelScene.Enemy(i, 1, "Stand", parts);
 		bc.standingEnemyPoint = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 			bc.standingEnemyPoint[i] = Build.Obj("StandingPoint" + (i + 1)).At(centre.x + 8 * Mathf.Sin(i * 1.57f), 0.5f, centre.z + 8 * (float)System.Math.Cos(i * 1.57f));

@@ -29,15 +29,16 @@ public static class LevelScene
 		// Moving enemies wait on a path beside the track until a module hands them its enemy path.
 		GameObject waiting = global::Build.Obj("WaitingPath").At(0, 0, 30);
 		Transform waitingPath = Path("Points", waiting, true);
+		EnemyParts parts = new EnemyParts();
 		sc.enemies = new EnemyClass[16];
 		for (int i = 0; i < 16; i++)
 		{
-			sc.enemies[i] = Enemy(i % 4, i / 4 + 1, "Enemy").GetComponent<EnemyClass>();
+			sc.enemies[i] = Enemy(i % 4, i / 4 + 1, "Enemy", parts).GetComponent<EnemyClass>();
 			sc.enemies[i].transform.position = new Vector3(25, 0.5f, 30);
 			foreach (Transform point in waitingPath) sc.enemies[i].enemyPath.Add(point);
 		}
 		modules.standingEnemies = new GameObject[12];
-		for (int i = 0; i < 12; i++) modules.standingEnemies[i] = Enemy(i % 4, i / 3 + 1, "Stand");
+		for (int i = 0; i < 12; i++) modules.standingEnemies[i] = Enemy(i % 4, i / 3 + 1, "Stand", parts);
 		modules.customModules1 = modules.customModules2 = modules.customModules3 = modules.customModules4 = modules.customModules5 = new GameObject[0];
 		modules.customModulePositions1 = modules.customModulePositions2 = modules.customModulePositions3 = modules.customModulePositions4 = modules.customModulePositions5 = new int[0];
 
@@ -210,7 +211,20 @@ public static class LevelScene
 	static readonly string[] kinds = { "Pig", "Rat", "Bird", "Chameleon" };
 
 	// An enemy prefab of a kind (0 pig, 1 rat, 2 bird, 3 chameleon) and strength 1 to 4.
-	public static GameObject Enemy(int kind, int strength, string prefix)
+	/// <summary>The health bar, throw-back effect and particle prefabs that all the enemies of a scene share.</summary>
+	public class EnemyParts
+	{
+		public readonly GameObject health = global::Build.Quad("EnemyHealth", null).Prefab();
+		public readonly GameObject throwBack = Player.Effect("ThrowBack");
+		public readonly ParticleSystem[] effects = new ParticleSystem[8];
+		public EnemyParts()
+		{
+			health.Add<EnemyHealthBar>();
+			for (int i = 0; i < effects.Length; i++) effects[i] = Player.Effect(((EnemyClass.particle)i).ToString()).GetComponent<ParticleSystem>();
+		}
+	}
+
+	public static GameObject Enemy(int kind, int strength, string prefix, EnemyParts parts)
 	{
 		GameObject e = global::Build.Prefab(prefix + kinds[kind], "EnemyStand");
 		e.Add<MeshRenderer>().material = new Material(kinds[kind]);
@@ -233,11 +247,9 @@ public static class LevelScene
 		enemy.enemySpeed = 0.05f;
 		enemy.enemyMin = 0.03f;
 		enemy.enemyMax = 0.06f;
-		enemy.healthObject = global::Build.Quad("EnemyHealth", null).Prefab();
-		enemy.healthObject.Add<EnemyHealthBar>();
-		enemy.throwBackParticle = Player.Effect("ThrowBack");
-		enemy.particles = new ParticleSystem[8];
-		for (int i = 0; i < 8; i++) enemy.particles[i] = Player.Effect(((EnemyClass.particle)i).ToString()).GetComponent<ParticleSystem>();
+		enemy.healthObject = parts.health;
+		enemy.throwBackParticle = parts.throwBack;
+		enemy.particles = parts.effects;
 		return e;
 	}
 }
