@@ -79,11 +79,11 @@ public static class Game
 	// another script raycasts for) is touched where it shows on its screen.
 	static bool Clickable(GameObject go)
 	{
+		const System.Reflection.BindingFlags declared = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
+			| System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 			for (System.Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-				if (t.GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null
-					|| t.GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null)
-					return true;
+				if (t.GetMethod("OnMouseUp", declared) != null || t.GetMethod("OnMouseDown", declared) != null) return true;
 		return false;
 	}
 
