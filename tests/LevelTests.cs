@@ -151,6 +151,10 @@ public class LevelTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial", 0));
 		Play.Database.FinishTutorial();
 		Assert.Equal(credits + 50, Play.Database.credits);
+		Play.Tap("Next");
+		Assert.Equal(100, Play.Database.experience);
+		Play.Restart();
+		Assert.Equal(100, Play.Database.experience);
 	}
 }
 

@@ -37,6 +37,7 @@ public class ResultsTests
 	[InlineData("Bamboo", "Level5", 4, "Boss1PreCamera", 6)]
 	[InlineData("Midnight", "Level5", 15, "Boss2PreCamera", 6)]
 	[InlineData("Volcano", "Level5", 26, "EndGameCamera", 5)]
+	[InlineData("Dojo", "Level5", 10, "PreGameCamera", 1)]
 	public void NextLeadsOnFromTheResults(string map, string stage, int index, string screen, int level)
 	{
 		Play.Unlocked(index);
@@ -48,6 +49,9 @@ public class ResultsTests
 		Play.Tap("Next");
 		Assert.Equal(screen, Game.Screen());
 		Assert.Equal(level, Play.Settings.currentLevel);
+		if (screen != "PreGameCamera") return;
+		Play.Tap("Play");
+		Assert.Equal(Play.Settings.currentWorld, Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -72,7 +76,10 @@ public class ResultsTests
 		Play.Start();
 		Play.Tap("PlayMenu");
 		Play.Tap("Infinite");
+		Assert.Equal("PreGameEndlessCamera + ControlsCamera", Game.Screen());
+		Play.Tap("ControlSwype");
 		Assert.Equal("PreGameEndlessCamera", Game.Screen());
+		Assert.Equal(1, PlayerPrefs.GetInt("Swype", 0));
 		int credits = Play.Database.credits;
 		Play.Tap("PlayEndless");
 		Assert.Equal("Dojo Endless", Application.loadedLevelName);

@@ -668,11 +668,11 @@ public class Buttons : MonoBehaviour
 
 		if (this.name == "Infinite")
 		{
+			camera.Select("PreGameEndless");
 			if(!Database.HasSelectedControl())
 			{
 				controlCamera.enabled = true;
 			}
-			camera.Select("PreGameEndless");
 			// This branch checks the clip instead of the AudioSource.
 			if(this.audio.clip != null)
 			{

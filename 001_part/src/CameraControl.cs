@@ -728,6 +728,9 @@ public class CameraControl : MonoBehaviour {
 				break;		
 
 			case "PostGameLast":
+				if(GameObject.Find ("Main Camera") != null){
+					Destroy(GameObject.Find ("Main Camera"));
+				}
 				if(!setPostGame) {
 					setPostGame = true;
 					GameObject.Find ("PostGameLast").GetComponent<PostScreen>().ShowFinal();

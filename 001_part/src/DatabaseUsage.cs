@@ -1187,6 +1187,7 @@ public class DatabaseUsage : MonoBehaviour {
 			experience += 100;
 			credits += 50;
 			PlayerPrefs.SetInt("Tutorial", 1);
+			PlayerPrefs.SetInt("Experience", experience);
 			FlurryAndroid.logEvent("TutorialComplete", false);
 		}
 	}
