@@ -99,7 +99,9 @@ public static class BossScene
 		// ToadScript hangs the switch effect on the toad and removes it itself.
 		ts.switchParticle = Player.Effect("switchParticle", false);
 
-		GameObject water = Build.Obj("Plane_001").At(centre.x, -1.5f, centre.z);
+		// The pond lies well under the arena's floor: deeper than the tongue, which trails the toad when it is
+		// flung high, is left under the floor when the toad lands.
+		GameObject water = Build.Obj("Plane_001").At(centre.x, -30.5f, centre.z);
 		BoxCollider pond = water.Add<BoxCollider>();
 		pond.isTrigger = true;
 		pond.size = new Vector3(60, 1, 60);

@@ -18,7 +18,9 @@ public static class LevelScene
 
 		GameObject moduleControl = global::Build.Obj("ModuleController");
 		ModuleController modules = moduleControl.Add<ModuleController>();
-		global::Build.Obj("LevelController").Add<LevelController>();
+		LevelController levels = global::Build.Obj("LevelController").Add<LevelController>();
+		// Endless mode plays level 1 until the lives run out.
+		if (scene == "Dojo Endless") levels.l1ModuleCount = int.MaxValue;
 		SceneController sc = global::Build.Obj("SceneController").Add<SceneController>();
 		sc.test = global::Build.Character;
 		sc.moduleControl = moduleControl;
@@ -42,10 +44,11 @@ public static class LevelScene
 		modules.customModules1 = modules.customModules2 = modules.customModules3 = modules.customModules4 = modules.customModules5 = new GameObject[0];
 		modules.customModulePositions1 = modules.customModulePositions2 = modules.customModulePositions3 = modules.customModulePositions4 = modules.customModulePositions5 = new int[0];
 
-		// The end flag, four seconds short of the end of a level of twelve modules, time enough for the life bonus.
-		GameObject flag = global::Build.Obj("EndFlags", null, "EndFlag").At(580, 0, 3);
+		// The end flag, 40 units short of the end of a level of twelve modules: time enough for the five lives of the
+		// life bonus, one a second, at the fast speed too.
+		GameObject flag = global::Build.Obj("EndFlags", null, "EndFlag").At(560, 0, 3);
 		flag.Add<Animation>();
-		GameObject end = global::Build.Obj("EndTrigger").At(580, 0.5f, 0);
+		GameObject end = global::Build.Obj("EndTrigger").At(560, 0.5f, 0);
 		BoxCollider endBox = end.Add<BoxCollider>();
 		endBox.isTrigger = true;
 		endBox.size = new Vector3(1, 3, 6);
@@ -184,7 +187,8 @@ public static class LevelScene
 		mc.testing = new Obstacle[0];
 		mc.Number_of_Obstacles = 4;
 		mc.Number_of_Enemies = tutorial ? 0 : 2;
-		mc.movingEnemyPositions = new[] { 0.3f, 0.6f };
+		// Endless mode raises the moving enemies to three.
+		mc.movingEnemyPositions = new[] { 0.3f, 0.6f, 0.9f };
 		mc.coin = coin;
 		GameObject ground = global::Build.Obj("Ground", m, "Ground");
 		ground.transform.localPosition = new Vector3(25, -0.5f, 0);

@@ -236,10 +236,13 @@ public static class MenuScene
 		overlay.tweetButton = global::Build.Plane("Tweet", s).transform;
 		overlay.tweetButton.localPosition = new Vector3(2, -1, 10);
 
+		// The results screens' shop buttons rename the shop's back button, the one under "Shop".
+		GameObject shopBack = cc.myKitty.transform.parent.Find("Shop").GetChild(0).gameObject;
 		foreach (Buttons b in menu.GetComponentsInChildren<Buttons>())
 		{
 			b.buyGameCamera = buyGame;
 			b.player = cc.player;
+			b.targetBackButton = shopBack;
 		}
 		foreach (LevelSelect ls in menu.GetComponentsInChildren<LevelSelect>())
 		{

@@ -81,6 +81,12 @@ public class BossTests
 		Assert.Equal(13f, toad.lives);
 		Host.Wait(1);
 		Assert.Equal("angryMaterial", toad.toad.renderer.material.name);
+		// A whip on the tongue during a big wave can start the jump again for a few frames: the toad is flung
+		// high, and lands on its floor, not in the water under it.
+		for (int i = 0; i < 9; i++) { toad.Jump(); Host.Frame(); }
+		Host.Wait(10);
+		Assert.True(toad.collider.enabled);
+		Assert.Equal(1f, toad.transform.position.y, 1);
 		// The angry toad's lives are worn down to its last two for the test; a whipped shell finishes it.
 		toad.lives = 2;
 		Play.Fight(200, () => Game.Screen() != "Main Camera + GUICamera");

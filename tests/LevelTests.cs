@@ -132,6 +132,19 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void AWholeLevelEndsAtItsFlagWithTenALifeForUpToFiveLives()
+	{
+		Play.Saved("Armor 3", 1, "Armor Repair 3", 4, "Last Armor", 3);
+		Play.Restart();
+		Play.IntoBambooLevel1();
+		Host.Wait(3.7f);
+		Assert.Equal(7, Play.Kitty.Lives);
+		for (int i = 0; i < 400 && Game.Screen() == "Main Camera + GUICamera"; i++) Play.Keep("right", 0.4f, 12);
+		Assert.Equal("PostGameCamera + PostGameCameraBonus", Game.Screen());
+		Assert.Equal(2 * Play.Settings.enemiesKilled + 50, Play.Find<ScoreDisplay>("ScoreDisplay").GetScore());
+	}
+
+	[Fact]
 	public void TheTutorialShowsItsHintsLosesNoLifeAndPaysOnce()
 	{
 		Play.Start();

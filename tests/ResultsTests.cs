@@ -54,6 +54,26 @@ public class ResultsTests
 		Assert.Equal(Play.Settings.currentWorld, Application.loadedLevelName);
 	}
 
+	[Theory]
+	[InlineData("Bamboo", "Level1", 0, "MyKittyPostGame", "Next", "PreGameCamera", 2)]
+	[InlineData("Dojo", "Level5", 10, "MyKittyPostGameLast", "LevelSelection", "LevelSelectCamera", 5)]
+	public void TheShopFromTheResultsLeadsBackOn(string map, string stage, int index, string shop, string back, string screen, int level)
+	{
+		Play.Unlocked(index);
+		PlayerPrefs.SetInt("HasSeenShopTutorial", 1);
+		Play.Restart();
+		Play.IntoLevel(map, stage);
+		Play.FinishLevel();
+		Host.Wait(1.2f);
+		Play.Tap("Bonus");
+		Play.Tap(shop);
+		Assert.Equal("KittyCamera", Game.Screen());
+		Play.Tap(back);
+		Assert.Equal(screen, Game.Screen());
+		Assert.Equal(level, Play.Settings.currentLevel);
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void TheLastLevelOfAWorldWithoutABossShowsPostGameLastAndLevelSelectMovesOn()
 	{
@@ -71,9 +91,10 @@ public class ResultsTests
 	}
 
 	[Fact]
-	public void EndlessModeScoresDistanceSpeedsUpAndSavesTheTopScore()
+	public void EndlessModeScoresDistanceSpeedsUpGoesOnPastTwelveModulesAndSavesTheTopScore()
 	{
-		Play.Start();
+		Play.Saved("Armor 3", 1, "Armor Repair 3", 4, "Last Armor", 3);
+		Play.Restart();
 		Play.Tap("PlayMenu");
 		Play.Tap("Infinite");
 		Assert.Equal("PreGameEndlessCamera + ControlsCamera", Game.Screen());
@@ -86,15 +107,17 @@ public class ResultsTests
 		Host.Wait(3.7f);
 		float speed = Play.Kitty.speed;
 		int best = 0;
-		for (int i = 0; i < 40 && Game.Screen() == "Main Camera + GUICamera"; i++)
+		// Thirteen modules: the distance, less the kills, passes 130.
+		while (Game.Screen() == "Main Camera + GUICamera" && best - 2 * Play.Settings.enemiesKilled < 130)
 		{
 			Play.Keep("right", 0.5f, 12);
 			int now = (int)((SceneController)Object.FindObjectOfType(typeof(SceneController))).GetDistance();
 			Assert.True(now >= best);
 			best = now;
 		}
-		Assert.True(Play.Kitty.speed > speed || best >= 10);
-		Host.Wait(30);
+		Assert.Equal("Main Camera + GUICamera", Game.Screen());
+		Assert.True(Play.Kitty.speed > speed);
+		for (int i = 0; i < 12 && Game.Screen() == "Main Camera + GUICamera"; i++) Host.Wait(10);
 		Assert.Equal("PostGameEndlessCamera", Game.Screen());
 		int top = PlayerPrefs.GetInt("Endless Score", 0);
 		Assert.True(top > 0);
