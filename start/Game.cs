@@ -39,7 +39,7 @@ public static class Game
 			case "": case "#": break;
 			case "quit": Host.Quit(); return false;
 			case "tap":
-				GameObject target = Visible(arg);
+				GameObject target = Visible(arg, true);
 				if (target == null) Console.WriteLine("Nothing named \"" + arg + "\" is on the screen.");
 				else if (Clickable(target)) { Host.Click(target); Host.Frames(2); }
 				else { Host.Touch((ScreenOf(target) ?? Camera.main).WorldToScreenPoint(target.transform.position)); Host.Frames(2); }
@@ -66,8 +66,8 @@ public static class Game
 				if (!float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) { Console.WriteLine("wait SECONDS"); break; }
 				Host.Wait(seconds);
 				break;
-			case "show": Console.Write(Show()); break;
-			default: Console.WriteLine("Commands: tap NAME, swipe up|down|left|right, key KEYCODE, wait SECONDS, show, quit"); break;
+			case "show": Console.Write(arg == "" ? Show() : Show(arg)); break;
+			default: Console.WriteLine("Commands: tap NAME, swipe up|down|left|right, key KEYCODE, wait SECONDS, show [NAME], quit"); break;
 		}
 		string screen = Screen();
 		if (screen != lastScreen) Console.WriteLine("[screen] " + screen);
@@ -111,22 +111,47 @@ public static class Game
 		return list;
 	}
 
-	/// <summary>The object of that name on the screen in view: an overlay's first, then the current screen's.</summary>
-	public static GameObject Visible(string name)
+	// An overlay the game opens over a screen covers it; the level's HUD, control buttons and pause screen do not.
+	static bool Covers(Camera overlay)
+	{
+		return overlay.name != "GUICamera" && overlay.name != "ControlCamera" && overlay.name != "PauseCamera";
+	}
+
+	/// <summary>The object of that name on the screen in view: an overlay's first, then the current screen's. For a
+	/// touch, only what is drawn in its screen camera's view and not under an overlay that covers the screen.</summary>
+	public static GameObject Visible(string name, bool touch = false)
 	{
 		CameraControl cc = Cameras();
 		Camera current = cc != null ? cc.GetCurrentCamera() : Camera.main;
+		bool covered = touch && Overlays(current).Exists(Covers);
 		GameObject onCurrent = null, onOverlay = null, any = null;
 		foreach (GameObject go in Host.SceneObjects())
 		{
 			if (go.name != name || !go.activeInHierarchy) continue;
 			Camera screen = ScreenOf(go);
-			if (screen == null) { if (any == null) any = go; continue; }
-			if (!screen.enabled) continue;
+			if (screen == null) { if (any == null && !covered) any = go; continue; }
+			if (!screen.enabled || (touch && (!InView(go, screen) || !Drawn(go) || (covered && (screen == current || !Covers(screen)))))) continue;
 			if (screen == current) { if (onCurrent == null) onCurrent = go; }
 			else if (onOverlay == null) onOverlay = go;
 		}
 		return onOverlay ?? onCurrent ?? any;
+	}
+
+	// In front of its screen's camera and within its angle; a point at the camera itself is in view.
+	static bool InView(GameObject go, Camera screen)
+	{
+		Vector3 p = Quaternion.Inverse(screen.transform.rotation) * (go.transform.position - screen.transform.position);
+		float half = (float)Math.Tan(screen.fov * Mathf.Deg2Rad / 2) * p.z + 0.001f;
+		return p.z >= 0 && Math.Abs(p.y) <= half && Math.Abs(p.x) <= half * UnityEngine.Screen.width / UnityEngine.Screen.height;
+	}
+
+	// Drawn: its renderer, if it has one, is on, or a picture of its own (a child's) is.
+	static bool Drawn(GameObject go)
+	{
+		if (go.renderer == null || go.renderer.enabled) return true;
+		foreach (Transform child in go.transform)
+			if (child.renderer != null && child.renderer.enabled) return true;
+		return false;
 	}
 
 	// The camera of the screen an object is on: the nearest ancestor that is a camera, or has one among its children.
@@ -159,13 +184,34 @@ public static class Game
 		if (s != null) text.AppendLine("worn: " + Worn(s.GetComponent<Settings>()));
 		CharacterClass player = (CharacterClass)UnityEngine.Object.FindObjectOfType(typeof(CharacterClass));
 		GameObject score = GameObject.Find("ScoreDisplay");
-		if (player == null || score == null || s == null) return text.ToString();
+		// Lives, score and progress only while the level or fight is on screen: the results screens make a fresh kitten.
+		if (player == null || score == null || s == null || !Screen().StartsWith("Main Camera")) return text.ToString();
 		text.Append("lives: " + player.Lives + "  score: " + score.GetComponent<ScoreDisplay>().GetScore() + "  kills: " + s.GetComponent<Settings>().enemiesKilled);
 		GameObject fox = GameObject.Find("Boss"), toad = GameObject.Find("ToadAnimations3");
 		if (fox != null) text.AppendLine("  fox lives: " + fox.GetComponent<FoxBoss>().lives);
 		else if (toad != null) text.AppendLine("  toad lives: " + toad.GetComponent<ToadScript>().lives);
 		else text.AppendLine("  progress: " + (int)(player.pathPosition * 100) + "% of this module, " + s.GetComponent<Settings>().modulesToComplete + " modules in the level");
 		return text.ToString();
+	}
+
+	/// <summary>The object of that name on the screen in view, then each of its children: in view or not, its picture
+	/// (renderer on or off, and its material) and, for a sound, whether it is muted.</summary>
+	public static string Show(string name)
+	{
+		GameObject go = Visible(name);
+		if (go == null) return "Nothing named \"" + name + "\" is on the screen.\n";
+		StringBuilder text = new StringBuilder(Describe(go, ""));
+		foreach (Transform child in go.transform) text.Append(Describe(child.gameObject, "  "));
+		return text.ToString();
+	}
+
+	static string Describe(GameObject go, string indent)
+	{
+		Camera screen = ScreenOf(go);
+		string line = indent + go.name + ": " + (screen == null ? "no screen" : InView(go, screen) ? "in view" : "out of view");
+		if (go.renderer != null) line += ", picture " + (go.renderer.enabled ? "on" : "off") + " (" + (go.renderer.material == null ? "none" : go.renderer.material.name) + ")";
+		if (go.audio != null) line += go.audio.mute ? ", muted" : ", sound on";
+		return line + "\n";
 	}
 
 	static string Worn(Settings s)

@@ -70,7 +70,9 @@ public static class MenuScene
 		string[] mapNames = { "Bamboo", "Dojo", "Midnight", "Cave", "Volcano" };
 		for (int i = 0; i < 5; i++)
 		{
+			// MapSelect lights its picture only while the map is hovered or chosen; the map's drawing stays under it.
 			GameObject m = global::Build.Plane(mapNames[i], s);
+			global::Build.Quad(mapNames[i] + "Drawing", m);
 			m.Add<AudioSource>();
 			map[i] = m.Add<MapSelect>();
 			map[i].button = m;
@@ -113,7 +115,8 @@ public static class MenuScene
 		// Options.
 		cc.options = global::Build.Screen("OptionsScreen", "OptionsCamera", menu, out l, out s); cc.audio_options = l;
 		global::Build.Button("MainMenu", s);
-		foreach (string b in new[] { "SoundButton", "MusicButton" }) global::Build.Plane(b, s).Add<SoundSwitch>();
+		// SoundSwitch hides its button while muted; the button's frame stays, where a touch turns it back on.
+		foreach (string b in new[] { "SoundButton", "MusicButton" }) global::Build.Quad(b + "Frame", global::Build.Plane(b, s).Add<SoundSwitch>().gameObject);
 		ControlTypeSwitch swype = global::Build.Plane("SwypeSwitch", s).Add<ControlTypeSwitch>();
 		ControlTypeSwitch buttons = global::Build.Plane("ButtonSwitch", s).Add<ControlTypeSwitch>();
 		swype.type = ControlTypeSwitch.SwitchType.Swype; swype.other = buttons.gameObject;

@@ -6,7 +6,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Game.Start();
-		Console.WriteLine("Commands: tap NAME, swipe up|down|left|right, key KEYCODE, wait SECONDS, show, quit");
+		Console.WriteLine("Commands: tap NAME, swipe up|down|left|right, key KEYCODE, wait SECONDS, show [NAME], quit");
 		UnityEngine.Host.Frames(2);
 		string line;
 		bool running = true;

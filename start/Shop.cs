@@ -125,6 +125,10 @@ public static class Shop
 		global::Build.Obj("RepairCost", armorRepair.gameObject).Add<RepairCost>();
 		global::Build.Plane("ArmorRepairBackground", armorRepair.gameObject).Add<ArmorRepairBackgroundPlane>();
 		global::Build.Plane("RepairArmorButton", armorRepair.gameObject).Add<RepairArmorButton>();
+
+		// The panels that the game shows and hides by moving them (CreditsPlane) show at the camera and start at
+		// their hidden place, behind it, out of its view.
+		foreach (CreditsPlane panel in screen.GetComponentsInChildren<CreditsPlane>()) panel.transform.localPosition = new Vector3(0, 0, -10);
 	}
 
 	static CreditsPlane Panel(string name, GameObject screen)

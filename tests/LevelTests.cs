@@ -72,6 +72,10 @@ public class LevelTests
 		Host.Wait(20);
 		Assert.Equal("PostGameFailCamera", Game.Screen());
 		Assert.Equal(0f, Time.timeScale);
+		// The fail screen makes a fresh kitten: no lives are shown off the level.
+		Assert.DoesNotContain("lives:", Game.Show());
+		// The skip button is off on a story level: it can't be tapped.
+		Assert.Null(Game.Visible("SkipBoss", true));
 		Play.Tap("Replay");
 		Assert.Equal("1_bamboo modules", Application.loadedLevelName);
 		Host.Wait(4);

@@ -67,8 +67,9 @@ public class MenuTests
 		Play.Restart();
 		ToLevelSelect();
 		Play.Tap("Bamboo");
-		Assert.Equal("pupil", Play.Find<RankDisplay>("RankDisplay1").renderer.material.name);
-		Assert.Equal("master", Play.Find<RankDisplay>("RankDisplay2").renderer.material.name);
+		Assert.Equal("RankDisplay1: in view, picture on (pupil)\n", Game.Show("RankDisplay1"));
+		Assert.Equal("RankDisplay2: in view, picture on (master)\n", Game.Show("RankDisplay2"));
+		Assert.Equal("RankDisplay3: in view, picture off (RankDisplay3)\n", Game.Show("RankDisplay3"));
 	}
 
 	[Fact]
@@ -95,6 +96,10 @@ public class MenuTests
 		Assert.Equal("PreGameCamera + StoryCamera", Game.Screen());
 		Story story = Play.Find<Story>("Story");
 		Assert.Equal("Bamboo story 1", story.renderer.material.name);
+		// The story covers the screen under it: Play can't be reached until it closes.
+		Game.Run("tap Play");
+		Assert.Equal("PreGameCamera + StoryCamera", Game.Screen());
+		Assert.Equal("MenuScreen", Application.loadedLevelName);
 		Play.Tap("Story");
 		Assert.Equal("Bamboo story 2", story.renderer.material.name);
 		Play.Tap("Story");
