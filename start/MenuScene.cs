@@ -111,6 +111,7 @@ public static class MenuScene
 		Shop.Build(s, cc);
 		cc.shopTutorial = global::Build.Screen("ShopTutorialScreen", "TutorialKittyCamera", menu, out l, out s); cc.audio_shopTutorial = l;
 		global::Build.Button("ShopTutorialHome", s);
+		Shop.Tutorial(s, cc);
 
 		// Options.
 		cc.options = global::Build.Screen("OptionsScreen", "OptionsCamera", menu, out l, out s); cc.audio_options = l;

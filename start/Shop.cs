@@ -2,14 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// The shop screen, MyKitty: the category tabs, the four items and the five furs, the buy, equip and
-/// repair buttons with the repair read-outs, and the credit packs. The back button sits under "Shop",
-/// so it takes the name DataTransfer stashes for it.
+/// repair buttons with the repair read-outs, and the credit packs. The back button sits under "Shop"
+/// (under "TutorialShop" in the shop tutorial's copy), so it takes the name DataTransfer stashes for it.
 /// </summary>
 public static class Shop
 {
-	public static void Build(GameObject screen, CameraControl cc)
+	public static void Build(GameObject screen, CameraControl cc, string holder = "Shop")
 	{
-		GameObject shop = global::Build.Obj("Shop", screen);
+		GameObject shop = global::Build.Obj(holder, screen);
 		global::Build.Button("Home", shop);
 
 		SelectionControl sc = global::Build.Obj("SelectionControl", screen).Add<SelectionControl>();
@@ -106,7 +106,7 @@ public static class Shop
 			tab.unlockTexture = new GameObject[0];
 			tab.priceDisplayPlanes = prices;
 		}
-		cc.creditsTab = tabs[6];
+		if (holder == "Shop") cc.creditsTab = tabs[6];
 
 		buyButton.SC = sc;
 		buyButton.equipmentSelection = pictures.gameObject;
@@ -129,6 +129,34 @@ public static class Shop
 		// The panels that the game shows and hides by moving them (CreditsPlane) show at the camera and start at
 		// their hidden place, behind it, out of its view.
 		foreach (CreditsPlane panel in screen.GetComponentsInChildren<CreditsPlane>()) panel.transform.localPosition = new Vector3(0, 0, -10);
+	}
+
+	/// <summary>
+	/// The shop tutorial, TutorialKittyCamera: a copy of the shop whose hints lead through one purchase, a tap a
+	/// step: the Claws tab, the second claws (the first is free), buy, equip. Each step hides its hint and shows
+	/// the next; the other tabs and tiles are named "Fake" and ignore taps, and the home button is held until the
+	/// last step.
+	/// </summary>
+	public static void Tutorial(GameObject screen, CameraControl cc)
+	{
+		Build(screen, cc, "TutorialShop");
+		Transform t = screen.transform;
+		foreach (string fake in new[] { "Swords", "Staves", "Twins", "Armor", "Skins", "Credits", "Weapons1", "Weapons3", "Weapons4", "Fur0", "Fur1", "Fur2", "Fur3", "Fur4" })
+			t.Find(fake).name = "Fake";
+		GameObject[] hints = new GameObject[5];
+		for (int i = 0; i < hints.Length; i++)
+		{
+			hints[i] = global::Build.Quad("ShopHint" + (i + 1), screen);
+			hints[i].renderer.enabled = i == 0;
+		}
+		EquipButton equip = t.Find("EquipButton").GetComponent<EquipButton>();
+		Component[] steps = { t.Find("Claws").GetComponent<EquipmentButtons>(), t.Find("Weapons2").GetComponent<EQSelection>(), t.Find("BuyButton").GetComponent<KittyEquip>(), equip };
+		for (int i = 0; i < steps.Length; i++)
+		{
+			steps[i].GetType().GetField("toTurnOff").SetValue(steps[i], hints[i]);
+			steps[i].GetType().GetField("toTurnOn").SetValue(steps[i], hints[i + 1]);
+		}
+		equip.homeButton.GetComponent<Buttons>().isWorking = false;
 	}
 
 	static CreditsPlane Panel(string name, GameObject screen)

@@ -79,6 +79,28 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void TheShopTutorialsHintsLeadThroughOnePurchaseAndHoldHomeUntilTheLastStep()
+	{
+		Play.Start();
+		Play.Tap("MyKitty");
+		Assert.Equal("TutorialKittyCamera", Game.Screen());
+		string[] steps = { "Claws", "Weapons2", "BuyButton", "EquipButton" };
+		for (int i = 0; i < steps.Length; i++)
+		{
+			Assert.True(GameObject.Find("ShopHint" + (i + 1)).renderer.enabled);
+			Play.Tap("Home");
+			Assert.Equal("TutorialKittyCamera", Game.Screen());
+			Play.Tap(steps[i]);
+			Assert.False(GameObject.Find("ShopHint" + (i + 1)).renderer.enabled);
+			Assert.True(GameObject.Find("ShopHint" + (i + 2)).renderer.enabled);
+		}
+		Assert.True(Play.Database.IOwn("Claws", 1));
+		Assert.True(Play.Settings.IsEquiped("Claws", 2));
+		Play.Tap("Home");
+		Assert.Equal("HomeCamera", Game.Screen());
+	}
+
+	[Fact]
 	public void TheRepairPanelShowsTheArmorsStrengthAndItsCost()
 	{
 		Play.Saved("Armor 1", 1, "Armor Repair 1", 0, "Armor 0", 1, "Armor Repair 0", 2, "Last Armor", 2, "HasSeenShopTutorial", 1);
