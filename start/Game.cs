@@ -130,7 +130,8 @@ public static class Game
 			if (go.name != name || !go.activeInHierarchy) continue;
 			Camera screen = ScreenOf(go);
 			if (screen == null) { if (any == null && !covered) any = go; continue; }
-			if (!screen.enabled || (touch && (!InView(go, screen) || !Drawn(go) || (covered && (screen == current || !Covers(screen)))))) continue;
+			if (!screen.enabled) continue;
+			if (touch && (!InView(go, screen) || !Drawn(go) || (covered && (screen == current || !Covers(screen))))) continue;
 			if (screen == current) { if (onCurrent == null) onCurrent = go; }
 			else if (onOverlay == null) onOverlay = go;
 		}
