@@ -36,7 +36,7 @@ public static class Play
 
 	public static void Tap(string name)
 	{
-		Assert.True(Game.Visible(name) != null, name + " is not on the screen " + Game.Screen());
+		Assert.True(Game.Visible(name, true) != null, name + " is not on the screen " + Game.Screen());
 		Game.Run("tap " + name);
 	}
 

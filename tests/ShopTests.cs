@@ -18,7 +18,7 @@ public class ShopTests
 		Play.Tap("Claws");
 		Play.Tap("Weapons3");
 		Assert.False(Play.Find<KittyEquip>("BuyButton").renderer.enabled);
-		Play.Tap("BuyButton");
+		Game.Run("tap BuyButton");
 		Assert.Equal(credits, Play.Database.credits);
 		Assert.False(Play.Database.IOwn("Claws", 2));
 		Play.Tap("Weapons2");
