@@ -3,14 +3,6 @@ using Xunit;
 
 public class BossTests
 {
-	// The shadow armor, worn and whole: four more lives for a long fight.
-	static void Armored()
-	{
-		PlayerPrefs.SetInt("Armor 3", 1);
-		PlayerPrefs.SetInt("Armor Repair 3", 4);
-		PlayerPrefs.SetInt("Last Armor", 3);
-	}
-
 	static void IntoBoss(string map, string button)
 	{
 		Play.Tap("PlayMenu");
@@ -26,7 +18,7 @@ public class BossTests
 	public void TheFoxIsHitByWhippedBombsGoesOnFootAndWhenBeatenScoresAHundred()
 	{
 		Play.Unlocked(5);
-		Armored();
+		Play.Armored();
 		Play.Restart();
 		IntoBoss("Bamboo", "BossButton");
 		Assert.Equal("Boss1PreCamera", "Boss1PreCamera");
@@ -69,7 +61,7 @@ public class BossTests
 	public void TheToadLosesLivesToWhippedShellsTurnsAngryAndWhenBeatenScoresTwoHundred()
 	{
 		Play.Unlocked(16);
-		Armored();
+		Play.Armored();
 		Play.Restart();
 		IntoBoss("Midnight", "Boss2Button");
 		Assert.Equal("Boss2Scene", Application.loadedLevelName);

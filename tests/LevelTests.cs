@@ -138,7 +138,8 @@ public class LevelTests
 	[Fact]
 	public void AWholeLevelEndsAtItsFlagWithTenALifeForUpToFiveLives()
 	{
-		Play.Saved("Armor 3", 1, "Armor Repair 3", 4, "Last Armor", 3);
+		Play.Saved();
+		Play.Armored();
 		Play.Restart();
 		Play.IntoBambooLevel1();
 		Host.Wait(3.7f);

@@ -97,6 +97,14 @@ public static class Play
 		for (int i = 0; i < 30 && Game.Screen() == "Main Camera + GUICamera"; i++) Keep("right", 0.4f, 12);
 	}
 
+	/// <summary>Saved data with the shadow armor worn and whole: four more lives for a long run or fight.</summary>
+	public static void Armored()
+	{
+		PlayerPrefs.SetInt("Armor 3", 1);
+		PlayerPrefs.SetInt("Armor Repair 3", 4);
+		PlayerPrefs.SetInt("Last Armor", 3);
+	}
+
 	/// <summary>Saved experience for the stages before the given index, so that it is unlocked.</summary>
 	public static void Unlocked(int stage)
 	{

@@ -93,7 +93,8 @@ public class ResultsTests
 	[Fact]
 	public void EndlessModeScoresDistanceSpeedsUpGoesOnPastTwelveModulesAndSavesTheTopScore()
 	{
-		Play.Saved("Armor 3", 1, "Armor Repair 3", 4, "Last Armor", 3);
+		Play.Saved();
+		Play.Armored();
 		Play.Restart();
 		Play.Tap("PlayMenu");
 		Play.Tap("Infinite");
