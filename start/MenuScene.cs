@@ -178,7 +178,7 @@ public static class MenuScene
 		// Results screens.
 		cc.postGame = Results(menu, "PostGameScreen", "PostGameCamera", "PostGame", new[] { "Next", "Replay", "LevelSelection", "MyKittyPostGame", "Facebook", "Twitter" }, out l, out s);
 		cc.audio_postGame = l;
-		global::Build.Obj("KilledEnemies", s, "EnemyKillCount").Add<EnemiesKilled>();
+		InFront(global::Build.Obj("KilledEnemies", s, "EnemyKillCount")).Add<EnemiesKilled>();
 		cc.postGameLast = Results(menu, "PostGameLastScreen", "PostGameLastCamera", "PostGameLast", new[] { "Next", "ForcedLevelSelection", "MyKittyPostGameLast", "Replay", "Facebook", "Twitter" }, out l, out s);
 		cc.audio_postGameLast = l;
 		cc.boss1Post = Results(menu, "Boss1PostScreen", "Boss1PostCamera", "Boss 1 Postgame", new[] { "Next", "Replay", "ForcedLevelSelection", "Facebook", "Twitter" }, out l, out s);
@@ -268,7 +268,14 @@ public static class MenuScene
 	{
 		GameObject go = global::Build.Obj(name, screen);
 		go.Add<T>();
-		return go;
+		return InFront(go);
+	}
+
+	// A number's tiles are laid out from their holder, which stands in front of its screen's camera, as the HUD's score does.
+	static GameObject InFront(GameObject holder)
+	{
+		holder.transform.localPosition = new Vector3(0, 0, 10);
+		return holder;
 	}
 
 	// The speed button, the rank badge, the credits and the world name of a pre-game screen.
@@ -276,7 +283,7 @@ public static class MenuScene
 	{
 		global::Build.Plane("SpeedButton", screen, "SpeedButton").Add<SpeedButton>();
 		if (withRank) global::Build.Plane("Rank", screen).Add<Ranking>().preGameCamera = screen.GetComponentsInChildren<Camera>()[0];
-		global::Build.Obj("CreditsDisplay", screen).Add<CreditsAndExperience>().inPreGame = true;
+		InFront(global::Build.Obj("CreditsDisplay", screen)).Add<CreditsAndExperience>().inPreGame = true;
 		global::Build.Plane("WorldName", screen, "WorldName").Add<WorldName>();
 	}
 
@@ -284,7 +291,7 @@ public static class MenuScene
 	{
 		Camera c = global::Build.Screen(root, camera, menu, out l, out s);
 		PostScreen post = global::Build.Obj(holder, s).Add<PostScreen>();
-		GameObject earned = global::Build.Obj("CreditsEarned", s);
+		GameObject earned = InFront(global::Build.Obj("CreditsEarned", s));
 		PostScreenNumbers numbers = earned.Add<PostScreenNumbers>();
 		post.creditsEarned = earned;
 		GameObject bonusScreen;
@@ -302,7 +309,7 @@ public static class MenuScene
 		numbers.bonusScreen = bonus;
 		foreach (string b in buttons) global::Build.Button(b, s);
 		global::Build.Plane("Rank", s).Add<Ranking>().postGameCamera = c;
-		global::Build.Obj("CreditsDisplay", s).Add<CreditsAndExperience>().inPostGame = true;
+		InFront(global::Build.Obj("CreditsDisplay", s)).Add<CreditsAndExperience>().inPostGame = true;
 		return c;
 	}
 }

@@ -70,6 +70,11 @@ public class MenuTests
 		Assert.Equal("RankDisplay1: in view, picture on (pupil)\n", Game.Show("RankDisplay1"));
 		Assert.Equal("RankDisplay2: in view, picture on (master)\n", Game.Show("RankDisplay2"));
 		Assert.Equal("RankDisplay3: in view, picture off (RankDisplay3)\n", Game.Show("RankDisplay3"));
+		// The credits' seven tiles are all in front of the pre-game camera.
+		Play.Tap("Level1");
+		string credits = Game.Show("CreditsDisplay");
+		Assert.Equal(8, credits.Split(": in view").Length - 1);
+		Assert.DoesNotContain("out of view", credits);
 	}
 
 	[Fact]
