@@ -122,7 +122,8 @@ public static class Shop
 
 		// Armor repair: the four strength slots, the cost, the background and the repair button.
 		for (int i = 0; i < 4; i++) global::Build.Plane("ArmorSlot" + (i + 1), armorRepair.gameObject).Add<RepairArmorHUD>().ID = i;
-		global::Build.Obj("RepairCost", armorRepair.gameObject).Add<RepairCost>();
+		// The cost's tiles stand in front of the camera while the panel shows, and behind it while it is hidden.
+		global::Build.Obj("RepairCost", armorRepair.gameObject).Add<RepairCost>().transform.localPosition = new Vector3(0, 0, 5);
 		global::Build.Plane("ArmorRepairBackground", armorRepair.gameObject).Add<ArmorRepairBackgroundPlane>();
 		global::Build.Plane("RepairArmorButton", armorRepair.gameObject).Add<RepairArmorButton>();
 
