@@ -156,6 +156,7 @@ public class BirdEnemy : EnemyClass {
 			if(Physics.Raycast(transform.position, rayDir, out hit,30.0f) && !swooping)
 			{
 				Debug.DrawRay(transform.position, rayDir * hit.distance);
+				swooping = true;
 			}
 			
 			// Swooping applies gravity only while above height 1; below that it stops and flight

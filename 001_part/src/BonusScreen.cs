@@ -145,15 +145,15 @@ public class BonusScreen : MonoBehaviour {
                 }
                     
                 
-                if (previousPercentage > 65)
+                if (previousPercentage >= 65)
                 {
                     rank2.GetComponent<Renderer>().material = rank2Dark;
                     earnedRank2 = false;
                 }
                 
-                // If the stored value is above 95, nothing new can have been earned, so the screen
-                // closes without digits.
-                if (previousPercentage > 95)
+                // If the stored value is 95 or above, nothing new can have been earned, so the
+                // screen closes without digits.
+                if (previousPercentage >= 95)
                 {
                     //Skip NumberLogic, because you can only earn the best rank once.
                     myCamera.enabled = false;

@@ -56,7 +56,7 @@ public class Buttons : MonoBehaviour
 		{
 			levelSettings = FindObjectOfType (typeof(Settings)) as Settings;
 		}
-		if(levelSettings != null)
+		if(levelSettings != null && audio != null)
 		{
 			// This button's own AudioSource follows the global sound setting each time it is
 			// enabled.
@@ -407,6 +407,7 @@ public class Buttons : MonoBehaviour
 				camera.Select("LevelSelect");
 				levelSettings.currentCamera = "LevelSelect";
 				Destroy(this.transform.root.gameObject);
+				return;
 			}
 			// For levels 1 to 4, Next moves to the next level in the same world. Example: level 3
 			// of dojo gives level 4 with env 2.
@@ -740,38 +741,38 @@ public class Buttons : MonoBehaviour
 			}
 			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyMove"))
 			{
-				if(enemy.name == "EnemyChameleon")
+				if(enemy.name.StartsWith("EnemyChameleon"))
 				{
 					enemy.GetComponent<ChameleonEnemy>().ResumeSound();
 				}
-				if(enemy.name == "EnemyBird")
+				if(enemy.name.StartsWith("EnemyBird"))
 				{
 					enemy.GetComponent<BirdEnemy>().ResumeSound();
 				}
-				if(enemy.name == "EnemyPig")
+				if(enemy.name.StartsWith("EnemyPig"))
 				{
 					enemy.GetComponent<PigEnemy>().ResumeSound();
 				}
-				if(enemy.name == "EnemyRat")
+				if(enemy.name.StartsWith("EnemyRat"))
 				{
 					enemy.GetComponent<RatEnemy>().ResumeSound();
 				}
 			}
 			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyStand"))
 			{
-				if(enemy.name == "StandChameleon")
+				if(enemy.name.StartsWith("StandChameleon"))
 				{
 					enemy.GetComponent<ChameleonEnemy>().ResumeSound();
 				}
-				if(enemy.name == "StandBird")
+				if(enemy.name.StartsWith("StandBird"))
 				{
 					enemy.GetComponent<BirdEnemy>().ResumeSound();
 				}
-				if(enemy.name == "StandPig")
+				if(enemy.name.StartsWith("StandPig"))
 				{
 					enemy.GetComponent<PigEnemy>().ResumeSound();
 				}
-				if(enemy.name == "StandRat")
+				if(enemy.name.StartsWith("StandRat"))
 				{
 					enemy.GetComponent<RatEnemy>().ResumeSound();
 				}

@@ -162,7 +162,7 @@ public class CameraControl : MonoBehaviour {
 	}
 	
 	public void Select(string chosen){
-		if(chosen != "PostGame" || chosen != "PostGameEndless" || chosen != "PostGameLast") {
+		if(chosen != "PostGame" && chosen != "PostGameEndless" && chosen != "PostGameLast" && chosen != "Boss1Post" && chosen != "Boss2Post") {
 			setPostGame = false;			
 		}		
 		
@@ -815,6 +815,8 @@ public class CameraControl : MonoBehaviour {
 		postGameLast.GetComponent<ButtonController>().DisableButtons();
 		
 		loadingCamera.GetComponent<ButtonController>().DisableButtons();
+		levelSelect.GetComponent<ButtonController>().DisableButtons();
+		controlsCamera.GetComponent<ButtonController>().DisableButtons();
 
 		home.enabled = false;
 		credits.enabled = false;

@@ -2124,6 +2124,18 @@ public class CharacterClass : MonoBehaviour
 			elmSheathS.InnerText = sheathAnimation_speed.ToString();		//<ItemString>
 			XmlElement elmSheathT = xmlDoc.CreateElement("SheathAnimation_time");		//<ItemString>
 			elmSheathT.InnerText = sheathAnimation_time.ToString();		//<ItemString>
+			XmlElement elmSheath2S = xmlDoc.CreateElement("Sheath2Animation_speed");		//<ItemString>
+			elmSheath2S.InnerText = sheath2Animation_speed.ToString();		//<ItemString>
+			XmlElement elmSheath2T = xmlDoc.CreateElement("Sheath2Animation_time");		//<ItemString>
+			elmSheath2T.InnerText = sheath2Animation_time.ToString();		//<ItemString>
+			XmlElement elmSheath3S = xmlDoc.CreateElement("Sheath3Animation_speed");		//<ItemString>
+			elmSheath3S.InnerText = sheath3Animation_speed.ToString();		//<ItemString>
+			XmlElement elmSheath3T = xmlDoc.CreateElement("Sheath3Animation_time");		//<ItemString>
+			elmSheath3T.InnerText = sheath3Animation_time.ToString();		//<ItemString>
+			XmlElement elmSheath4S = xmlDoc.CreateElement("Sheath4Animation_speed");		//<ItemString>
+			elmSheath4S.InnerText = sheath4Animation_speed.ToString();		//<ItemString>
+			XmlElement elmSheath4T = xmlDoc.CreateElement("Sheath4Animation_time");		//<ItemString>
+			elmSheath4T.InnerText = sheath4Animation_time.ToString();		//<ItemString>
 
 			
 			XmlElement elmScore = xmlDoc.CreateElement("Score");		//<ItemString>
@@ -2132,8 +2144,8 @@ public class CharacterClass : MonoBehaviour
 			XmlElement elmStam = xmlDoc.CreateElement("Stamina");		//<ItemString>
 			elmStam.InnerText = Stamina.ToString();		//<ItemString>
 			XmlElement elmLives = xmlDoc.CreateElement("Lives");		//<ItemString>
-			// The current Lives is written here. LoadXML reads this element back into MaxLives.
-			elmLives.InnerText = Lives.ToString();		//<ItemString>
+			// The base MaxLives is written here; LoadXML reads it back and adds armor again.
+			elmLives.InnerText = MaxLives.ToString();		//<ItemString>
 			XmlElement elmHealth = xmlDoc.CreateElement("Health");		//<ItemString>
 			elmHealth.InnerText = Health.ToString();		//<ItemString>
 
@@ -2172,10 +2184,36 @@ public class CharacterClass : MonoBehaviour
 			elmRoot.AppendChild(elmSword2T);
 			elmRoot.AppendChild(elmSword3S);
 			elmRoot.AppendChild(elmSword3T);
+			elmRoot.AppendChild(elmStaffS);
+			elmRoot.AppendChild(elmStaffT);
+			elmRoot.AppendChild(elmStaff2S);
+			elmRoot.AppendChild(elmStaff2T);
+			elmRoot.AppendChild(elmStaff3S);
+			elmRoot.AppendChild(elmStaff3T);
+			elmRoot.AppendChild(elmClawS);
+			elmRoot.AppendChild(elmClawT);
+			elmRoot.AppendChild(elmClaw2S);
+			elmRoot.AppendChild(elmClaw2T);
+			elmRoot.AppendChild(elmClaw3S);
+			elmRoot.AppendChild(elmClaw3T);
+			elmRoot.AppendChild(elmTwinS);
+			elmRoot.AppendChild(elmTwinT);
+			elmRoot.AppendChild(elmTwin2S);
+			elmRoot.AppendChild(elmTwin2T);
+			elmRoot.AppendChild(elmTwin3S);
+			elmRoot.AppendChild(elmTwin3T);
 			elmRoot.AppendChild(elmAttackS);
 			elmRoot.AppendChild(elmAttackT);
 			elmRoot.AppendChild(elmTailS);
 			elmRoot.AppendChild(elmTailT);
+			elmRoot.AppendChild(elmSheathS);
+			elmRoot.AppendChild(elmSheathT);
+			elmRoot.AppendChild(elmSheath2S);
+			elmRoot.AppendChild(elmSheath2T);
+			elmRoot.AppendChild(elmSheath3S);
+			elmRoot.AppendChild(elmSheath3T);
+			elmRoot.AppendChild(elmSheath4S);
+			elmRoot.AppendChild(elmSheath4T);
 			elmRoot.AppendChild(elmScore);
 			elmRoot.AppendChild(elmStam);
 			elmRoot.AppendChild(elmLives);

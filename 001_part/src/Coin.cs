@@ -33,9 +33,9 @@ public class Coin : MonoBehaviour
 			}
 		}
 		else{
-			// Translate works in local space, and the coin keeps spinning about its x axis, so
-			// this step is not a straight world-space pull.
-			transform.Translate(Vector3.Normalize(character.transform.position - this.transform.position) * 7.0f * Time.deltaTime);
+			// The step is taken in world space, so the spin about the coin's x axis does not turn
+			// the pull away from the player.
+			transform.Translate(Vector3.Normalize(character.transform.position - this.transform.position) * 7.0f * Time.deltaTime, Space.World);
 			if(Vector3.Distance(character.transform.position, this.transform.position) > range){
 				attract = false;
 			}

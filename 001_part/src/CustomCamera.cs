@@ -105,7 +105,7 @@ public class CustomCamera : MonoBehaviour
 	}
 	
 	private void Fire(){
-		if(Input.GetKeyDown(KeyCode.Space) && shurikenCount > 0){
+		if(Input.GetKeyDown(KeyCode.Space) && shurikenCount > 0 && target != null){
 			TakeShuriken();
 			GameObject proj = Instantiate(shuriken, target.TransformPoint(new Vector3(0.0f, 0, 1.0f)), Quaternion.identity) as GameObject;
 			// The marker's x is negated before use, so the throw lands on the mirror side of the
@@ -126,7 +126,7 @@ public class CustomCamera : MonoBehaviour
 			if (Physics.Raycast (ray.origin, ray.direction*10, out hit)){
 				if(hit.transform == this.fireShurikenObject){
 					// A throw happens only when a touch ends on the fire button and ammo is left.
-					if(Input.GetTouch(0).phase == TouchPhase.Ended && shurikenCount > 0){
+					if(Input.GetTouch(0).phase == TouchPhase.Ended && shurikenCount > 0 && target != null){
 						TakeShuriken();
 						GameObject proj = Instantiate(shuriken, target.TransformPoint(new Vector3(0.0f, 0, 1.0f)), Quaternion.identity) as GameObject;
 						proj.GetComponent<Shuriken>().SetTarget(boss.TransformPoint (-targettingPoint.transform.localPosition.x, 1.0f, 0.0f));

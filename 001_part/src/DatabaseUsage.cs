@@ -440,7 +440,7 @@ public class DatabaseUsage : MonoBehaviour {
 			words=test.Split(seperators,System.StringSplitOptions.RemoveEmptyEntries);
 		} else {
 			playerName = string.Empty;
-			credits = 9999999;
+			credits = PlayerPrefs.GetInt("Credits", 9999999);
 			experience = PlayerPrefs.GetInt("Experience", 0);
 
 			claws[0] = true;
@@ -614,6 +614,7 @@ public class DatabaseUsage : MonoBehaviour {
 			PlayerPrefs.SetInt("Armor 0", 1);
 			PlayerPrefs.SetInt("Armor Repair 0", GetMaxArmor());
 			armorRepairLevel[0] = GetMaxArmor();
+			PlayerPrefs.SetInt("Credits", credits);
 			return true;
 		}
 		if(levelSettings.dragonArmor && credits >= armorPrices[1] && !armor[1]){
@@ -642,24 +643,28 @@ public class DatabaseUsage : MonoBehaviour {
 			credits -= skinPrices[0];
 			skins[0] = true;
 			PlayerPrefs.SetInt("Skins 1", 1);
+			PlayerPrefs.SetInt("Credits", credits);
 			return true;
 		}
 		if(levelSettings.skin2 && credits >= skinPrices[1] && !skins[1]){
 			credits -= skinPrices[1];
 			skins[1] = true;
 			PlayerPrefs.SetInt("Skins 2", 1);
+			PlayerPrefs.SetInt("Credits", credits);
 			return true;
 		}
 		if(levelSettings.skin3 && credits >= skinPrices[2] && !skins[2]){
 			credits -= skinPrices[2];
 			skins[2] = true;
 			PlayerPrefs.SetInt("Skins 3", 1);
+			PlayerPrefs.SetInt("Credits", credits);
 			return true;
 		}
 		if(levelSettings.skin4 && credits >= skinPrices[3] && !skins[3]){
 			credits -= skinPrices[3];
 			skins[3] = true;
 			PlayerPrefs.SetInt("Skins 4", 1);
+			PlayerPrefs.SetInt("Credits", credits);
 			return true;
 		}
 		
@@ -1188,6 +1193,7 @@ public class DatabaseUsage : MonoBehaviour {
 			credits += 50;
 			PlayerPrefs.SetInt("Tutorial", 1);
 			PlayerPrefs.SetInt("Experience", experience);
+			PlayerPrefs.SetInt("Credits", credits);
 			FlurryAndroid.logEvent("TutorialComplete", false);
 		}
 	}

@@ -280,7 +280,7 @@ public class EQSelection : MonoBehaviour {
 	/// first, and skins reset all four flags so only one is set.
 	/// </summary>
 	private void ShowEquipment() {
-		if (SC.currentItemType != "Skins") {
+		if (SC.currentItemType != "Skins" && SC.currentItemType != "Credits") {
 			if (SC.currentItemType == "Armor") {
 				gameSettings.clearEquip();
 			}

@@ -248,8 +248,8 @@ public class EnemyClass : MonoBehaviour {
 		
 		if (Time.time - lastIdleSoundAt > idleSoundFrequency) {
 			lastIdleSoundAt = Time.time;
-			// The float range excludes its upper end, so the cast index stays below Length.
-			idleSoundPlayer.clip = enemyIdleSounds[(int) Random.Range(0.0f, (float) enemyIdleSounds.Length)];
+			// The int range excludes its upper end, so the index stays below Length.
+			idleSoundPlayer.clip = enemyIdleSounds[Random.Range(0, enemyIdleSounds.Length)];
 			idleSoundPlayer.Play();
 		}
 	}

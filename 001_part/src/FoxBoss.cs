@@ -233,11 +233,12 @@ public class FoxBoss : MonoBehaviour
 		// as many entries as the largest lives value.
 		SetHealthBarRenderer();
 		
-		// Plays only when nothing else is playing, so the explosion or defeat clip set just above
-		// is not cut off.
-		soundSource.clip = foxHit;
-		if (!soundSource.isPlaying)
+		// Set and played only when nothing else is playing, so the explosion or defeat clip set
+		// just above is not cut off.
+		if (!soundSource.isPlaying) {
+			soundSource.clip = foxHit;
 			soundSource.Play();	
+		}
 	}
 	
 	public void PauseMovementSound() {
@@ -352,7 +353,7 @@ public class FoxBoss : MonoBehaviour
 		}
 		
 		// Play fox animation after doing jump attack
-		if (!animationControl.animation.IsPlaying("J_AttackBump1") || !animationControl.animation.IsPlaying("J_AttackDig1")) {
+		if (!animationControl.animation.IsPlaying("J_AttackBump1") && !animationControl.animation.IsPlaying("J_AttackDig1")) {
 			// A taunt plays at most once every 10 to 19 seconds; the int Random.Range excludes 10.
 			if (!animationControl.animation.IsPlaying("J_FoxRide1") && Time.time - lastTauntAt > 10 + Random.Range(0, 10)) {
 				idleSource.clip = foxTaunt;
@@ -471,8 +472,7 @@ public class FoxBoss : MonoBehaviour
 		
 		// Play fox animation after doing jump attack
 		if (!animationControl2.animation.IsPlaying("J_FoxRunAttack1")) {
-			// This checks the ride clip on the first model, not the running model.
-			if (!animationControl.animation.IsPlaying("J_FoxRide1") && Time.time - lastTauntAt > 10 + Random.Range(0, 10)) {
+			if (!animationControl2.animation.IsPlaying("J_FoxRun1") && Time.time - lastTauntAt > 10 + Random.Range(0, 10)) {
 				idleSource.clip = foxTaunt;
 
 				if (!idleSource.isPlaying)

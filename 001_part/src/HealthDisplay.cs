@@ -59,8 +59,8 @@ public class HealthDisplay : MonoBehaviour {
 	}
 	
 	void UpdateHealthAndArmor() {
-		// A gain above the shown total rebuilds every icon. Initialize also sets timeScale back to
-		// 0 and pauses the player's sound.
+		// A gain above the shown total rebuilds every icon. During the countdown Initialize also
+		// sets timeScale back to 0 and pauses the player's sound.
 		if (currentPoints > showingHealth + showingArmor)
 			Initialize();
 		// At most one icon is lost per frame, armor before health. A drop of 3 points takes three
@@ -135,8 +135,10 @@ public class HealthDisplay : MonoBehaviour {
 		}
 		showingHealth = maxHealth;
 		showingArmor = maxArmor;
-		Time.timeScale = 0;
-		GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().PauseSound();
+		if (countingDown) {
+			Time.timeScale = 0;
+			GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().PauseSound();
+		}
 	}
 	
 	void UpdateCountdown() {

@@ -34,6 +34,7 @@ public class HoverSound : MonoBehaviour {
 		}
 		else
 		if (renderer != null && renderer.enabled) {
+			newSource.mute = false;
 			if (!newSource.isPlaying)
 				newSource.Play();
 			// isOver is set only when the sound actually starts, so a hidden renderer does not

@@ -376,7 +376,7 @@ public class LevelController : MonoBehaviour {
 		
 		// Keeps obstacles and standing enemies per module growing together up to 4, raising
 		// whichever lags; at most one of the two grows per call.
-		if(l1ObstaclesPerModule < 4 && l1StandingEnemiesPerModule < l1ObstaclesPerModule)
+		if(l1StandingEnemiesPerModule < 4 && l1StandingEnemiesPerModule < l1ObstaclesPerModule)
 		{
 			l1StandingEnemiesPerModule++;	
 		}

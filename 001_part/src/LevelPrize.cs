@@ -41,8 +41,8 @@ public class LevelPrize : MonoBehaviour {
 		
 		List<int> digits = new List<int>();
 		// Digits are collected least-significant first. For 125, the list is 5, 2, 1, so index 0
-		// ("5") is placed at x 0 and later digits sit further along +x. A total of 0 produces no
-		// digits, and a negative total would give negative indices into numbers.
+		// ("5") is placed at x 0 and later digits sit further along -x, to its left. A total of 0
+		// produces no digits, and a negative total would give negative indices into numbers.
 		while(total!=0)
 		{
 			digits.Add(total%10);
@@ -52,7 +52,7 @@ public class LevelPrize : MonoBehaviour {
 		{
 			GameObject temp = Instantiate(numberObject) as GameObject;
 			temp.transform.parent = transform;
-			temp.transform.localPosition = new Vector3(0.03f,0,0) * i;
+			temp.transform.localPosition = -new Vector3(0.03f,0,0) * i;
 			temp.transform.localScale = new Vector3(0.05f,0.05f,0.05f);
 			// numbers must hold ten materials, one for each digit 0 to 9.
 			temp.renderer.material = numbers[digits[i]];

@@ -47,7 +47,7 @@ public class MainMenuBuyCreditsButton : MonoBehaviour {
 
     void OnMouseOver() {
         if (hover != null) 
-            renderer.material = pressed;
+            renderer.material = hover;
     }
 
     void Update(){

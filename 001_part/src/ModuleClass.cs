@@ -344,19 +344,19 @@ public class ModuleClass : MonoBehaviour {
 		// Shuffles each prefab list in place so the first-match search in getObstacles does not
 		// always return the same prefab for a difficulty.
 		for(int i = useableObstacles.Length-1;i>0;i--){
-			int rand = Random.Range(0, i);	
+			int rand = Random.Range(0, i + 1);	
 			ObstacleClass tInst = useableObstacles[i] ;
 			useableObstacles[i] = useableObstacles[rand];
 			useableObstacles[rand] = tInst; 
 		}
 		for(int i = oneCoinObst.Length-1;i>0;i--){
-			int rand = Random.Range(0, i);	
+			int rand = Random.Range(0, i + 1);	
 			ObstacleClass tInst = oneCoinObst[i] ;
 			oneCoinObst[i] = oneCoinObst[rand];
 			oneCoinObst[rand] = tInst; 
 		}
 		for(int i = threeCoinObst.Length-1;i>0;i--){
-			int rand = Random.Range(0, i);	
+			int rand = Random.Range(0, i + 1);	
 			ObstacleClass tInst = threeCoinObst[i] ;
 			threeCoinObst[i] = threeCoinObst[rand];
 			threeCoinObst[rand] = tInst; 

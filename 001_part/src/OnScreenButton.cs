@@ -67,6 +67,10 @@ public class OnScreenButton : MonoBehaviour {
 							OnMouseUp();
 						}
 					}
+					else //the touch is on another collider
+					{
+						OnMouseUp();
+					}
 				}
 				else //we ended the touccontrol away from the button
 				{

@@ -82,20 +82,20 @@ public class PauseButton : MonoBehaviour
 
 			GameObject[] objects = GameObject.FindGameObjectsWithTag("EnemyMove");
 
-			// Enemies are matched by exact object name, so a renamed or cloned "(Clone)" enemy
-			// keeps its sound running.
+			// Enemies are matched by the start of their object name, so a cloned "(Clone)" enemy
+			// is matched too; a renamed one keeps its sound running.
 			foreach (GameObject g in objects)
 			{
-				if(g.name == "EnemyChameleon")
+				if(g.name.StartsWith("EnemyChameleon"))
 					g.GetComponent <ChameleonEnemy>().ResumeSound();
 
-				if(g.name == "EnemyBird")
+				if(g.name.StartsWith("EnemyBird"))
 					g.GetComponent <BirdEnemy>().ResumeSound();
 				
-				if(g.name == "EnemyPig")
+				if(g.name.StartsWith("EnemyPig"))
 					g.GetComponent <PigEnemy>().ResumeSound();
 				
-				if(g.name == "EnemyRat")
+				if(g.name.StartsWith("EnemyRat"))
 					g.GetComponent <RatEnemy>().ResumeSound();
 				
 			}
@@ -104,16 +104,16 @@ public class PauseButton : MonoBehaviour
 			
 			foreach (GameObject g in objects)
 			{
-				if(g.name == "StandChameleon")
+				if(g.name.StartsWith("StandChameleon"))
 					g.GetComponent <ChameleonEnemy>().ResumeSound();
 				
-				if(g.name == "StandBird")
+				if(g.name.StartsWith("StandBird"))
 					g.GetComponent <BirdEnemy>().ResumeSound();
 				
-				if(g.name == "StandPig")
+				if(g.name.StartsWith("StandPig"))
 					g.GetComponent <PigEnemy>().ResumeSound();
 				
-				if(g.name == "StandRat")
+				if(g.name.StartsWith("StandRat"))
 					g.GetComponent <RatEnemy>().ResumeSound();
 			}
 
@@ -138,16 +138,16 @@ public class PauseButton : MonoBehaviour
 			
 			foreach (GameObject g in objects)
 			{
-				if(g.name == "EnemyChameleon")
+				if(g.name.StartsWith("EnemyChameleon"))
 					g.GetComponent <ChameleonEnemy>().PauseSound();
 				
-				if(g.name == "EnemyBird")
+				if(g.name.StartsWith("EnemyBird"))
 					g.GetComponent <BirdEnemy>().PauseSound();
 				
-				if(g.name == "EnemyPig")
+				if(g.name.StartsWith("EnemyPig"))
 					g.GetComponent <PigEnemy>().PauseSound();
 				
-				if(g.name == "EnemyRat")
+				if(g.name.StartsWith("EnemyRat"))
 					g.GetComponent <RatEnemy>().PauseSound();
 				
 			}
@@ -156,16 +156,16 @@ public class PauseButton : MonoBehaviour
 			
 			foreach (GameObject g in objects)
 			{
-				if(g.name == "StandChameleon")
+				if(g.name.StartsWith("StandChameleon"))
 					g.GetComponent <ChameleonEnemy>().PauseSound();
 				
-				if(g.name == "StandBird")
+				if(g.name.StartsWith("StandBird"))
 					g.GetComponent <BirdEnemy>().PauseSound();
 				
-				if(g.name == "StandPig")
+				if(g.name.StartsWith("StandPig"))
 					g.GetComponent <PigEnemy>().PauseSound();
 				
-				if(g.name == "StandRat")
+				if(g.name.StartsWith("StandRat"))
 					g.GetComponent <RatEnemy>().PauseSound();
 			}
 

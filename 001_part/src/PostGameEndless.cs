@@ -24,6 +24,7 @@ public class PostGameEndless : MonoBehaviour
 
 		topScore.GetComponent<EndlessPostScreenNumbers>().ShowNumbers();
 		credits.GetComponent<EndlessPostScreenNumbers>().ShowNumbers();
+		experience.GetComponent<EndlessPostScreenNumbers>().ShowNumbers();
 
 		enemiesKilled.GetComponent<EndlessPostScreenNumbers>().ShowNumbers();
 	}

@@ -156,8 +156,7 @@ public class Projectile : MonoBehaviour {
 		}
 		if (collision.gameObject.tag == "BossEnemy" && this.gameObject.tag == "PlayerProjectile") { //if it hits a boss
 			bombhit = true; //boom
-            // The damage always goes to bossOne, whichever boss was hit.
-            bossOne.TakeHit(1);
+            (firstBoss ? bossOne : bossTwo).TakeHit(1);
 			// Disabling the collider stops one bomb from hitting the boss more than once.
 			this.collider.enabled = false;
 			this.gameObject.tag = "Destroyed";

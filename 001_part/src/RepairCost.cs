@@ -58,8 +58,8 @@ public class RepairCost : MonoBehaviour
 		{
 			GameObject temp = Instantiate(numberObject) as GameObject;
 			temp.transform.parent = transform;
-			// Tile i sits 0.75 units further along x.
-			temp.transform.localPosition = new Vector3(0.75f, 0f, 0f) * i;
+			// Tile i sits 0.75 units further along -x, so the least significant digit is rightmost.
+			temp.transform.localPosition = -new Vector3(0.75f, 0f, 0f) * i;
 			temp.transform.localScale = new Vector3(1f, 1f, 1f);
 			temp.renderer.material = numbers[costList[i]];
 			myNumbers.Add(temp);

@@ -555,7 +555,7 @@ public class SceneController: MonoBehaviour
 	void DetectKeys()
 	{
 		//pause game
-		if(Input.GetKeyDown(KeyCode.P) || Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu))				
+		if(!postGameCalled && (Input.GetKeyDown(KeyCode.P) || Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu)))				
 		{	
 			//Un Pause
 			if(Time.timeScale == 0)
@@ -573,21 +573,21 @@ public class SceneController: MonoBehaviour
 				
 				foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyMove"))
 				{
-					// Sound is resumed only for objects whose names match exactly; others with the
-					// tag are skipped.
-					if(enemy.name == "EnemyChameleon") 
+					// Sound is resumed for objects whose names start with an enemy's name, so copies
+					// ("(Clone)") count too; others with the tag are skipped.
+					if(enemy.name.StartsWith("EnemyChameleon")) 
 					{
 						enemy.GetComponent<ChameleonEnemy>().ResumeSound();
 					}
-					if(enemy.name == "EnemyBird") 
+					if(enemy.name.StartsWith("EnemyBird")) 
 					{
 						enemy.GetComponent<BirdEnemy>().ResumeSound();
 					}
-					if(enemy.name == "EnemyPig") 
+					if(enemy.name.StartsWith("EnemyPig")) 
 					{
 						enemy.GetComponent<PigEnemy>().ResumeSound();
 					}
-					if(enemy.name == "EnemyRat") 
+					if(enemy.name.StartsWith("EnemyRat")) 
 					{
 						enemy.GetComponent<RatEnemy>().ResumeSound();
 					}
@@ -596,19 +596,19 @@ public class SceneController: MonoBehaviour
 				foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyStand"))
 				{
 					
-					if(enemy.name == "StandChameleon") 
+					if(enemy.name.StartsWith("StandChameleon")) 
 					{
 						enemy.GetComponent<ChameleonEnemy>().ResumeSound();
 					}
-					if(enemy.name == "StandBird") 
+					if(enemy.name.StartsWith("StandBird")) 
 					{
 						enemy.GetComponent<BirdEnemy>().ResumeSound();
 					}
-					if(enemy.name == "StandPig") 
+					if(enemy.name.StartsWith("StandPig")) 
 					{
 						enemy.GetComponent<PigEnemy>().ResumeSound();
 					}
-					if(enemy.name == "StandRat")
+					if(enemy.name.StartsWith("StandRat"))
 					{
 						enemy.GetComponent<RatEnemy>().ResumeSound();
 					}
@@ -632,19 +632,19 @@ public class SceneController: MonoBehaviour
 				foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyMove"))
 				{
 					
-					if(enemy.name == "EnemyChameleon") 
+					if(enemy.name.StartsWith("EnemyChameleon")) 
 					{
 						enemy.GetComponent<ChameleonEnemy>().PauseSound();
 					}
-					if(enemy.name == "EnemyBird") 
+					if(enemy.name.StartsWith("EnemyBird")) 
 					{
 						enemy.GetComponent<BirdEnemy>().PauseSound();
 					}
-					if(enemy.name == "EnemyPig") 
+					if(enemy.name.StartsWith("EnemyPig")) 
 					{
 						enemy.GetComponent<PigEnemy>().PauseSound();
 					}
-					if(enemy.name == "EnemyRat") 
+					if(enemy.name.StartsWith("EnemyRat")) 
 					{
 						enemy.GetComponent<RatEnemy>().PauseSound();
 					}
@@ -653,20 +653,20 @@ public class SceneController: MonoBehaviour
 				foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyStand"))
 				{
 					
-					if(enemy.name == "StandChameleon") 
+					if(enemy.name.StartsWith("StandChameleon")) 
 					{
 						enemy.GetComponent<ChameleonEnemy>().PauseSound();
 					}
 					
-					if(enemy.name == "StandBird") 
+					if(enemy.name.StartsWith("StandBird")) 
 					{
 						enemy.GetComponent<BirdEnemy>().PauseSound();
 					}
-					if(enemy.name == "StandPig") 
+					if(enemy.name.StartsWith("StandPig")) 
 					{
 						enemy.GetComponent<PigEnemy>().PauseSound();
 					}
-					if(enemy.name == "StandRat")
+					if(enemy.name.StartsWith("StandRat"))
 					{
 						enemy.GetComponent<RatEnemy>().PauseSound();
 					}
@@ -719,7 +719,8 @@ public class SceneController: MonoBehaviour
 	
 	public int GetScore()
 	{
-		float floatScore = maxDistance + levelSettings.enemiesKilled*2;
+		// maxDistance already holds two points a kill.
+		float floatScore = maxDistance;
 		return (int) floatScore;
 	}
 	
@@ -765,7 +766,7 @@ public class SceneController: MonoBehaviour
 				iTween.MoveUpdate(Camera.main.gameObject, new Vector3(playerOne.transform.position.x +
 				                                                      camera_xAdjust, camera_yAdjust, playerOne.transform.position.z - camera_zAdjust), 
 				                  camera_pos_animation_time);
-				iTween.RotateUpdate(Camera.main.gameObject, new Vector3(playerOne.transform.rotation.x 
+				iTween.RotateUpdate(Camera.main.gameObject, new Vector3(playerOne.transform.rotation.eulerAngles.x 
 				                                                        + camera_xAxis_Rotation, camera_yAxis_Rotation, camera_zAxis_Rotation), 
 				                    camera_axis_animation_time);
 				

@@ -129,7 +129,7 @@ public class ScoreDisplay : MonoBehaviour
 		{
 			maxLife = 5;
 		}
-		endLevel = true;
+		endLevel = maxLife > 0;
 		nextShowEnd = Time.time + lifeCreditDelay;
 		nextLife = 0;
 	}
@@ -149,6 +149,7 @@ public class ScoreDisplay : MonoBehaviour
 		
 		// Credits all lives at 10 points each at once, without the capped one-by-one display.
 		livesScore = GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().Lives*10;
+		UpdateScore();
 	}
 	
 	public void NewCoin()

@@ -112,6 +112,7 @@ public class SelectionControl : MonoBehaviour {
 				item1.selected = false;
 				item3.selected = false;
 				item2.selected = false;
+				item4.selected = false;
 				break;
 			case "Fur1": 
 				currentItem = 1;
@@ -123,6 +124,7 @@ public class SelectionControl : MonoBehaviour {
 				item1.selected = false;
 				item3.selected = false;
 				item2.selected = false;
+				item4.selected = false;
 				break;
 			case "Fur2": 
 				currentItem = 2;
@@ -134,6 +136,7 @@ public class SelectionControl : MonoBehaviour {
 				item1.selected = false;
 				item3.selected = false;
 				item2.selected = false;
+				item4.selected = false;
 				break;
 			case "Fur3": 
 				currentItem = 3;
@@ -145,6 +148,7 @@ public class SelectionControl : MonoBehaviour {
 				item1.selected = false;
 				item3.selected = false;
 				item2.selected = false;
+				item4.selected = false;
 				break;
 			case "Fur4": 
 				currentItem = 4;
@@ -156,6 +160,7 @@ public class SelectionControl : MonoBehaviour {
 				item1.selected = false;
 				item3.selected = false;
 				item2.selected = false;
+				item4.selected = false;
 				break;
 		}
 	}

@@ -58,9 +58,9 @@ public class Shuriken : MonoBehaviour {
 				return;
 			
 			Instantiate(hitParticle, transform.position, Quaternion.identity);
-			if(GameObject.Find("Settings").GetComponent<Settings>().soundsPlay == true){
-				// soundSource exists only if sounds were on at Start; if they were turned on
-				// later, this is null.
+			// soundSource exists only if sounds were on at Start; if they were turned on later,
+			// it is null and the hit is silent.
+			if(GameObject.Find("Settings").GetComponent<Settings>().soundsPlay == true && soundSource != null){
 				soundSource.clip = hitClips[Random.Range(0,2)];
 				soundSource.Play();
 			}

@@ -34,10 +34,9 @@ public class SwitchTrigger : MonoBehaviour {
 		
 		// Boss positions fall back to defaults only when left unset in the inspector.
 		if(bossLeft == Vector3.zero)
-		{
 			bossLeft = new Vector3(0f, -0.85f, 3.5f);
+		if(bossRight == Vector3.zero)
 			bossRight = new Vector3(0f, -0.9f, 2f);
-		}	
 		
 		if(planeToSwitch == null)
 			planeToSwitch = GameObject.Find("TutorialText");

@@ -8,7 +8,7 @@ public class WaveAttack : MonoBehaviour {
 	public bool isInitial;
 	private float speed = 3.0f;
 	
-	void Stat()
+	void Start()
 	{
 		if(audio.clip != null && !isInitial)
 			audio.Play();
