@@ -101,16 +101,22 @@ public class LevelTests
 		Play.Start();
 		Play.IntoBambooLevel1();
 		Host.Wait(3.7f);
+		GameObject[] moving = GameObject.FindGameObjectsWithTag("EnemyMove");
+		Assert.NotEmpty(moving);
 		Play.Tap("PauseButton");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("PauseCamera", Game.Screen());
+		// The moving enemies are copies ("(Clone)"); their sounds pause and resume with the game.
+		Assert.All(moving, e => Assert.True(e.GetComponent<EnemyClass>().isPaused));
 		float at = Play.Kitty.pathPosition;
 		Host.Wait(1);
 		Assert.Equal(at, Play.Kitty.pathPosition);
 		Play.Tap("Resume");
 		Assert.Equal(1f, Time.timeScale);
+		Assert.All(moving, e => Assert.False(e.GetComponent<EnemyClass>().isPaused));
 		Game.Run("key P");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.All(moving, e => Assert.True(e.GetComponent<EnemyClass>().isPaused));
 		Game.Run("key Escape");
 		Assert.Equal(1f, Time.timeScale);
 		Host.Wait(0.5f);

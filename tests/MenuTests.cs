@@ -52,6 +52,8 @@ public class MenuTests
 		Assert.Equal(2, s.currentLevel);
 		Assert.Equal(1, s.currentEnv);
 		Assert.Equal("1_bamboo modules", Play.Find<PreGame>("PreGame").worldToPlay);
+		// Level select's buttons are off once it is left.
+		Assert.False(Play.Find<Buttons>("Level3").enabled);
 		Assert.Equal(100, Play.Number(GameObject.Find("PreGameScreen").transform.Find("HighScore").gameObject));
 
 		Play.Tap("LevelSelection");

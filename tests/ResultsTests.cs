@@ -16,6 +16,9 @@ public class ResultsTests
 		Assert.Equal(score, PlayerPrefs.GetInt("Exp 0", 0));
 		Assert.Equal(score, Play.Database.experience);
 		Assert.Equal(credits + score + 30, Play.Database.credits);
+		// Choosing the results screen again does not pay again.
+		Play.Find<CameraControl>("CameraControls").Select("PostGame");
+		Assert.Equal(credits + score + 30, Play.Database.credits);
 		Host.Wait(1.2f);
 		Play.Tap("Bonus");
 		Assert.Equal("PostGameCamera", Game.Screen());
@@ -93,7 +96,7 @@ public class ResultsTests
 	[Fact]
 	public void EndlessModeScoresDistanceSpeedsUpGoesOnPastTwelveModulesAndSavesTheTopScore()
 	{
-		Play.Saved();
+		Play.Saved("Experience", 123);
 		Play.Armored();
 		Play.Restart();
 		Play.Tap("PlayMenu");
@@ -123,6 +126,7 @@ public class ResultsTests
 		int top = PlayerPrefs.GetInt("Endless Score", 0);
 		Assert.True(top > 0);
 		Assert.True(Play.Database.credits > credits);
+		Assert.Equal(123, Play.Number(Play.Find<PostGameEndless>("Endless Postgame").experience));
 		Play.Tap("BackEndless");
 		Assert.Equal("PlayMenuCamera", Game.Screen());
 	}

@@ -117,6 +117,10 @@ public class ShopTests
 		Host.Frames(2);
 		Assert.Equal("full", Play.Find<RepairArmorHUD>("ArmorSlot1").renderer.material.name);
 		Assert.Equal(75, Play.Number(GameObject.Find("RepairCost")));
+		// The 7 stands left of the 5.
+		Transform cost = GameObject.Find("RepairCost").transform;
+		Camera shop = GameObject.Find("KittyCamera").camera;
+		Assert.True(shop.WorldToScreenPoint(cost.GetChild(0).position).x > shop.WorldToScreenPoint(cost.GetChild(1).position).x);
 	}
 
 	[Fact]
@@ -140,9 +144,11 @@ public class ShopTests
 		Play.Tap("Home");
 		PlayerPrefs.SetInt("Exp 0", 40);
 		PlayerPrefs.SetInt("Endless Score", 77);
+		int credits = Play.Database.credits;
 
 		Play.Restart();
 		DatabaseUsage db = Play.Database;
+		Assert.Equal(credits, db.credits);
 		Assert.True(db.IsTutorialComplete());
 		Assert.False(db.GetSwypeControl());
 		Assert.True(db.IOwn("Swords", 1));
