@@ -205,7 +205,9 @@ public static class BossScene
 		wave.transform.localScale = new Vector3(size, size, size);
 		BoxCollider box = wave.Add<BoxCollider>();
 		box.isTrigger = true;
-		wave.Add<AudioSource>().playOnAwake = false;
+		AudioSource sound = wave.Add<AudioSource>();
+		sound.playOnAwake = false;
+		sound.clip = new AudioClip(name);
 		WaveAttack w = wave.Add<WaveAttack>();
 		w.source = toad;
 		return w;

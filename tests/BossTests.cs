@@ -24,6 +24,11 @@ public class BossTests
 		Assert.Equal("Boss1PreCamera", "Boss1PreCamera");
 		Assert.Equal("Boss1Scene", Application.loadedLevelName);
 		FoxBoss fox = Play.Find<FoxBoss>("Boss");
+		// The cart's dig attack plays on; the ride comes back after it.
+		Animation cart = fox.animationControl.animation;
+		Play.Fight(30, () => cart.IsPlaying("J_AttackDig1"));
+		Host.Frame();
+		Assert.True(cart.IsPlaying("J_AttackDig1"));
 		Play.Fight(60, () => !fox.firstBoss);
 		Assert.False(fox.firstBoss);
 		Assert.True(fox.lives > 5);
@@ -93,6 +98,10 @@ public class BossTests
 		Play.Restart();
 		IntoBoss("Midnight", "Boss2Button");
 		int lives = Play.Kitty.Lives;
+		// A wave sounds as it is sent.
+		for (int i = 0; i < 1800 && Object.FindObjectsOfType(typeof(WaveAttack)).Length == 0; i++) Host.Frame();
+		Host.Frame();
+		Assert.True(((WaveAttack)Object.FindObjectOfType(typeof(WaveAttack))).audio.isPlaying);
 		Host.Wait(40);
 		Assert.True(Play.Kitty.Lives < lives || Game.Screen() == "PostGameFailCamera");
 	}

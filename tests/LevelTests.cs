@@ -65,6 +65,20 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ACoinWithinAUnitIsPulledStraightAtTheKitten()
+	{
+		Play.Start();
+		Play.IntoBambooLevel1();
+		Host.Wait(3.7f);
+		Transform kitty = Play.Kitty.transform, coin = ((Coin)Object.FindObjectOfType(typeof(Coin))).transform;
+		coin.position = kitty.position - kitty.forward * 0.6f + Vector3.up * 0.4f;
+		Host.Frame();
+		Vector3 from = coin.position, toward = kitty.position - coin.position;
+		Host.Frame();
+		Assert.True(Vector3.Dot(Vector3.Normalize(coin.position - from), Vector3.Normalize(toward)) > 0.95f);
+	}
+
+	[Fact]
 	public void LivesAtZeroShowTheFailScreenAndReplayLoadsTheLevelAgain()
 	{
 		Play.Start();
@@ -269,6 +283,17 @@ public class LevelRuleTests
 		Play.IntoBambooLevel1();
 		Host.Wait(3.7f);
 		Assert.Equal(4, Play.Kitty.Lives);
+		// Saving the attributes (editor only) writes every value LoadXML reads, and the base lives without the armor.
+		CharacterClass kitty = Play.Kitty;
+		string file = Application.dataPath + "/" + kitty.GameAsset.name + ".txt";
+		System.IO.File.WriteAllText(file, kitty.GameAsset.text);
+		kitty.SAVE_CHANGES = true;
+		Host.Frame();
+		string saved = System.IO.File.ReadAllText(file);
+		System.IO.File.Delete(file);
+		foreach (string value in new[] { "StaffAnimation3_speed", "ClawAnimation_time", "TwinAnimation2_speed", "SheathAnimation_speed", "Sheath4Animation_time" })
+			Assert.Contains("<" + value + ">", saved);
+		Assert.Contains("<Lives>3</Lives>", saved);
 		Play.Kitty.TakeHit();
 		Host.Frames(2);
 		Assert.Equal(0, PlayerPrefs.GetInt("Armor Repair 0", -1));
