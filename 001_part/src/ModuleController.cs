@@ -53,9 +53,9 @@ public class ModuleController : MonoBehaviour {
 		{
 			for(int i = module.obstacleCount - 1; i > 0; i--)
 			{
-				// Integer Random.Range excludes the upper bound, so r is always below i and every
-				// slot is swapped with an earlier one.
-				int r = Random.Range(0, i);
+				// Integer Random.Range excludes the upper bound, so r runs from 0 to i and a slot
+				// may keep its obstacle.
+				int r = Random.Range(0, i + 1);
 				
 				Transform temp = module.obstacles[i].transform;
 					
