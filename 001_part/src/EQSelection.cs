@@ -96,8 +96,8 @@ public class EQSelection : MonoBehaviour {
 		}
 		
 		SC.Select(name);
-		// The description reads the material of equips, so ShowEquipment must update it
-		// beforehand.
+		// The description reads the material of equips, the tapped item's picture, which the
+		// category's setDesc filled; ShowEquipment does not change it.
 		descScreen.SetDesc(equips.renderer.material);
 		
 		selected = true;
