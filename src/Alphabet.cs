@@ -18,7 +18,7 @@ public class Alphabet : MonoBehaviour
         
         if (character != ' ')
         {
-            convert = (int)character;
+            convert = character;
             // The index is the character code minus 97, so 'a' is 0. Anything other than a letter
             // or a space gives an index outside the array.
             GetComponent<Renderer>().material = alphabet[convert - 97];

@@ -252,7 +252,7 @@ public class BirdEnemy : EnemyClass {
 		
 		Vector3 deathPos = new Vector3(transform.position.x, transform.position.y+.5f, transform.position.z);
 		//particles[0] is DeathSmoke
-		ParticleSystem smokeFX = Instantiate(particles[0], deathPos, Quaternion.identity) as ParticleSystem;
+		ParticleSystem smokeFX = Instantiate(particles[(int)particle.death], deathPos, Quaternion.identity) as ParticleSystem;
 		
 		//Add an audio source
 		if(enemyDeathSound != null)

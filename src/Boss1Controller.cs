@@ -83,16 +83,14 @@ public class Boss1Controller : MonoBehaviour {
 	
 	void Start () {
         //Camera Stuff.
-        System.Type cameraType = typeof(CameraControl);
-        camera = (CameraControl)Object.FindObjectOfType(cameraType) as CameraControl;
+        camera = Object.FindObjectOfType(typeof(CameraControl)) as CameraControl;
         
         Camera.main.fov = camera_field_view;
         
         //End of camera stuff.
 
 		// find the character script, load the xml
-        System.Type t = typeof(CharacterClass);
-        playerOne = (CharacterClass)Object.FindObjectOfType(t) as CharacterClass;
+        playerOne = Object.FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 
 		// The XML has to be assigned before LoadXML reads it.
 		playerOne.GameAsset = test;
@@ -148,8 +146,7 @@ public class Boss1Controller : MonoBehaviour {
         Physics.gravity = new Vector3(0f, gravity, 0f);
         
         //Grab the settings script to access saved volume data.
-        System.Type settingsType = typeof(Settings);
-        levelSettings = (Settings)Object.FindObjectOfType(settingsType) as Settings;
+        levelSettings = Object.FindObjectOfType(typeof(Settings)) as Settings;
         //Set options that relate to the volume.
         levelSettings.SetSoundVolume();
         

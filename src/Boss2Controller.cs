@@ -93,14 +93,12 @@ public class Boss2Controller: MonoBehaviour
 	
 	void Start()
 	{
-		System.Type cam = typeof(CameraControl);
-		System.Type ch = typeof(CharacterClass);
-		playerOne = GameObject.FindObjectOfType(ch) as CharacterClass;
+		playerOne = GameObject.FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 		playerOne.gameObject.transform.localScale = new Vector3(1,1,1);
 		playerOne.GameAsset = test;
 		playerOne.LoadXML();
 		playerOne.lookAheadAmount = 0.1f;
-		camera = GameObject.FindObjectOfType(cam) as CameraControl;
+		camera = GameObject.FindObjectOfType(typeof(CameraControl)) as CameraControl;
 		controlsPath = new List<Transform>();
 		moduleController.getPath();
 		modules = moduleController.modules;
@@ -112,8 +110,7 @@ public class Boss2Controller: MonoBehaviour
 		oneWave = 0;
 		twoWave = 0;
 		theTongue = 0;
-		System.Type sett = typeof(Settings);
-		levelSettings = GameObject.FindObjectOfType(sett) as Settings;
+		levelSettings = GameObject.FindObjectOfType(typeof(Settings)) as Settings;
 		levelSettings.SetSoundVolume();
 	}
 	void Update()

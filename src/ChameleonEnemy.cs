@@ -156,8 +156,8 @@ public class ChameleonEnemy : EnemyClass {
 					                               transform.position.z);
 					
 					// Particle slots 5, 6 and 7 must exist in particles or this throws.
-					ParticleSystem landingSmoke = Instantiate(particles[6], smokePos, particles[6].transform.rotation) as ParticleSystem;
-					ParticleSystem attackDust = Instantiate(particles[5], smokePos, particles[5].transform.rotation) as ParticleSystem;
+					ParticleSystem landingSmoke = Instantiate(particles[(int)particle.jump1], smokePos, particles[(int)particle.jump1].transform.rotation) as ParticleSystem;
+					ParticleSystem attackDust = Instantiate(particles[(int)particle.jump2], smokePos, particles[(int)particle.jump2].transform.rotation) as ParticleSystem;
 					
 					landingSmoke.Play();
 					attackDust.Play();
@@ -178,13 +178,13 @@ public class ChameleonEnemy : EnemyClass {
 				gameObject.animation.Play("J_TipToeStab1");
 				if(running == null)
 				{
-					running = Instantiate(particles[7], particles[7].transform.position, particles[7].transform.rotation) as ParticleSystem;
+					running = Instantiate(particles[(int)particle.run], particles[(int)particle.run].transform.position, particles[(int)particle.run].transform.rotation) as ParticleSystem;
 					running.Play();
 				}
 				else
 				{
-					running.gameObject.transform.position = particles[7].transform.position;
-					running.gameObject.transform.rotation = particles[7].transform.rotation;
+					running.gameObject.transform.position = particles[(int)particle.run].transform.position;
+					running.gameObject.transform.rotation = particles[(int)particle.run].transform.rotation;
 				}
 				
 			}
@@ -274,7 +274,7 @@ public class ChameleonEnemy : EnemyClass {
 		
 		Vector3 deathPos = new Vector3(transform.position.x, transform.position.y+.5f, transform.position.z);
 		//particles[0] is DeathSmoke
-		ParticleSystem smokeFX = Instantiate(particles[0], deathPos, Quaternion.identity) as ParticleSystem;
+		ParticleSystem smokeFX = Instantiate(particles[(int)particle.death], deathPos, Quaternion.identity) as ParticleSystem;
 		
 		//Add an audio source
 		if(enemyDeathSound != null)

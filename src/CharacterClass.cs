@@ -473,8 +473,7 @@ public class CharacterClass : MonoBehaviour
 				pS[i].particleSystem.enableEmission = false;
 			}
 		}
-		System.Type t = typeof(Settings);
-		gameSettings = FindObjectOfType(t) as Settings;
+		gameSettings = FindObjectOfType(typeof(Settings)) as Settings;
 		lastPos = transform.position;
 
 		swypeControl = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetSwypeControl();
@@ -1108,7 +1107,7 @@ public class CharacterClass : MonoBehaviour
 				// At 5 or more lives, index 8 (armordeath) is used instead of the normal death
 				// effect. The same threshold picks the armor clip in the collision handlers.
 				if(Lives >= 5)
-					deathEffect = Instantiate(particles[8],particlePos, Quaternion.identity) as ParticleSystem;
+					deathEffect = Instantiate(particles[(int)particle.armordeath],particlePos, Quaternion.identity) as ParticleSystem;
 				else
 					deathEffect = Instantiate(particles[(int)particle.death],particlePos, Quaternion.identity) as ParticleSystem;
 				

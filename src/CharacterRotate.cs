@@ -6,8 +6,7 @@ public class CharacterRotate : MonoBehaviour {
 	public float verticalSpeed;
 	// Use this for initialization
 	void Start () {
-		System.Type type = typeof(CharacterClass);
-		playerOne = FindObjectOfType(type) as CharacterClass;
+		playerOne = FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 	}
 	
 	// Update is called once per frame

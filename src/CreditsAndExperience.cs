@@ -84,24 +84,24 @@ public class CreditsAndExperience : MonoBehaviour {
 		{
 			// Digits come out least significant first: 305 gives [5,0,3], placed from right to
 			// left by index.
-			creditsParts.Add((currentValue % 10));
+			creditsParts.Add(currentValue % 10);
 			currentValue /= 10;
 		}
 		
 		while (tempValue != 0)
 		{
-			experienceParts.Add((tempValue % 10));
+			experienceParts.Add(tempValue % 10);
 			tempValue /= 10;
 		}
 		
 		// A total of zero yields no digits, so one zero tile is added. Negative totals would give
 		// negative indexes into numbers.
 		if (creditsParts.Count == 0) {
-			creditsParts.Add((0));
+			creditsParts.Add(0);
 		}
 		
 		if (experienceParts.Count == 0) {
-			experienceParts.Add((0));
+			experienceParts.Add(0);
 		}
 		
 		// Add in the number objects and set them to their smallest pivot value

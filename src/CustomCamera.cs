@@ -44,8 +44,7 @@ public class CustomCamera : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		System.Type type = typeof(CharacterClass);
-		playerOne = FindObjectOfType(type) as CharacterClass;
+		playerOne = FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 		// This fails in Start if no CharacterClass is in the scene.
 		target = playerOne.transform;
 		boss = GameObject.Find("Boss").transform;

@@ -46,8 +46,7 @@ public class CustomCamera2 : MonoBehaviour {
 	
 	void Start()
 	{
-		System.Type type = typeof(CharacterClass);
-		playerOne = FindObjectOfType(type) as CharacterClass;
+		playerOne = FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 		source = playerOne.transform;
 		// This throws in Start if no "ToadAnimations3" object exists.
 		boss = GameObject.Find ("ToadAnimations3").transform;

@@ -1086,7 +1086,7 @@ public class DatabaseUsage : MonoBehaviour {
 	}
 	
 	public int GetMaxEnemies(){
-		return (int)maxEnemies[CalculateLevel()];
+		return maxEnemies[CalculateLevel()];
 	}
 	
 	public string GetName(){

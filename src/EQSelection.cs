@@ -41,8 +41,7 @@ public class EQSelection : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		System.Type scriptType = typeof(Settings);
-		gameSettings = FindObjectOfType(scriptType) as Settings;
+		gameSettings = FindObjectOfType(typeof(Settings)) as Settings;
 		Database = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>();
 		audio.clip = sound;
 		

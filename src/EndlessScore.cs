@@ -21,14 +21,13 @@ public class EndlessScore : MonoBehaviour {
 
 		//break score into individual digits
 		List<int> currScore = new List<int>();
-		int tempScore = 0;
-		tempScore = newScore;
+		int tempScore = newScore;
 
 		// A score of zero never enters the loop, so a single 0 digit is added below.
 		while(tempScore != 0)
 		{
 			currScore.Add(tempScore % 10);
-			tempScore = (int)(tempScore/10);
+			tempScore = tempScore/10;
 		}
 
 		if(currScore.Count == 0)

@@ -40,8 +40,7 @@ public class EquipmentButtons : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		System.Type t = typeof(Settings);
-		levelSettings =  GameObject.FindObjectOfType(t) as Settings;
+		levelSettings =  GameObject.FindObjectOfType(typeof(Settings)) as Settings;
 		
 		// Material arrays share one index per tab: 0 claw, 1 sword, 2 staff, 3 twin, 4 armor, 5
 		// skins, 6 credits, so lit and unlit need at least seven entries.

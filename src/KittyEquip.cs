@@ -36,8 +36,7 @@ public class KittyEquip : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		System.Type t = typeof(Settings);
-		gameSettings =  GameObject.FindObjectOfType(t) as Settings;
+		gameSettings =  GameObject.FindObjectOfType(typeof(Settings)) as Settings;
 		
 		Database = GameObject.Find ("DatabaseAccess").GetComponent<DatabaseUsage>();
 		

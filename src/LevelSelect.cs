@@ -21,9 +21,7 @@ public class LevelSelect : MonoBehaviour
     {
         // Settings is looked up at runtime and overwrites whatever was assigned in the inspector,
         // so the field always points at the scene's single found instance.
-        System.Type t = typeof(Settings);
-        Settings settings = (Settings)FindObjectOfType(t);
-        levelSettings = settings;
+        levelSettings = (Settings)FindObjectOfType(typeof(Settings));
     }
 
     void OnMouseUp(){

@@ -13,9 +13,7 @@ public class MapSelect : MonoBehaviour {
     private bool locked;
 
     void Start() {
-        System.Type t = typeof(Settings);
-        Settings settings = (Settings)FindObjectOfType(t);
-        levelSettings = settings;
+        levelSettings = (Settings)FindObjectOfType(typeof(Settings));
         button.renderer.enabled = false;
 
         // Empty currentMap means no world was picked yet, so Bamboo is the default; otherwise the

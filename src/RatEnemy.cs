@@ -130,8 +130,8 @@ public class RatEnemy : EnemyClass {
             if (Physics.Raycast(transform.position, forward, out raycastHit, 3f)) {
                 if (raycastHit.transform.tag == "Obstacle" || raycastHit.transform.tag == "Death") {
                     Vector3 tempPos = new Vector3(this.transform.position.x, this.transform.position.y, this.transform.position.z);
-                    ParticleSystem tempParticle1 = Instantiate(particles[6], tempPos, particles[6].transform.rotation) as ParticleSystem;
-                    ParticleSystem tempParticle2 = Instantiate(particles[5], tempPos, particles[5].transform.rotation) as ParticleSystem;
+                    ParticleSystem tempParticle1 = Instantiate(particles[(int)particle.jump1], tempPos, particles[(int)particle.jump1].transform.rotation) as ParticleSystem;
+                    ParticleSystem tempParticle2 = Instantiate(particles[(int)particle.jump2], tempPos, particles[(int)particle.jump2].transform.rotation) as ParticleSystem;
                     tempParticle1.Play();
                     tempParticle2.Play();
                     Destroy(tempParticle1.gameObject, .8f);
@@ -147,14 +147,14 @@ public class RatEnemy : EnemyClass {
             if (!animation.IsPlaying("J_RatIdle1") && !animation.IsPlaying("J_RatChargeAttack")) {
                 gameObject.animation.Play("J_RatRun1");
 
-                // One dust system is kept and moved onto the particles[7] template each frame
+                // One dust system is kept and moved onto the run template each frame
                 // instead of being re-spawned.
                 if (running == null) {
-                    running = Instantiate(particles[7], particles[7].transform.position, particles[7].transform.rotation) as ParticleSystem;
+                    running = Instantiate(particles[(int)particle.run], particles[(int)particle.run].transform.position, particles[(int)particle.run].transform.rotation) as ParticleSystem;
                     running.Play();
                 } else {
-                    running.gameObject.transform.position = particles[7].transform.position;
-                    running.gameObject.transform.rotation = particles[7].transform.rotation;
+                    running.gameObject.transform.position = particles[(int)particle.run].transform.position;
+                    running.gameObject.transform.rotation = particles[(int)particle.run].transform.rotation;
                 }
             } else if (running != null) {
                 Destroy(running.gameObject);
@@ -226,7 +226,7 @@ public class RatEnemy : EnemyClass {
             }
         }
         Vector3 tempPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-        ParticleSystem tempParticle = Instantiate(particles[0], tempPos, Quaternion.identity) as ParticleSystem;
+        ParticleSystem tempParticle = Instantiate(particles[(int)particle.death], tempPos, Quaternion.identity) as ParticleSystem;
         if (enemyDeathSound != null) {
             tempParticle.gameObject.AddComponent<AudioSource>();
             tempParticle.gameObject.audio.clip = enemyDeathSound;

@@ -229,32 +229,32 @@ public class SceneController: MonoBehaviour
 				if(levelSettings.currentEnv == 1)
 				{
 					levelSettings.scores[levelSettings.currentLevel] = levelSettings.enemiesKilled;
-					levelSettings.lives[levelSettings.currentLevel] = (int) playerOne.Lives;
-					levelSettings.experience[levelSettings.currentLevel] = (int) (playerOne.Lives + levelSettings.enemiesKilled);
+					levelSettings.lives[levelSettings.currentLevel] = playerOne.Lives;
+					levelSettings.experience[levelSettings.currentLevel] = playerOne.Lives + levelSettings.enemiesKilled;
 				}
 				if(levelSettings.currentEnv == 2)
 				{
 					levelSettings.scores[levelSettings.currentLevel + 6] = levelSettings.enemiesKilled;
-					levelSettings.lives[levelSettings.currentLevel + 6] = (int) playerOne.Lives;
-					levelSettings.experience[levelSettings.currentLevel + 6] = (int) (playerOne.Lives + levelSettings.enemiesKilled);
+					levelSettings.lives[levelSettings.currentLevel + 6] = playerOne.Lives;
+					levelSettings.experience[levelSettings.currentLevel + 6] = playerOne.Lives + levelSettings.enemiesKilled;
 				}
 				if(levelSettings.currentEnv == 3)
 				{
 					levelSettings.scores[levelSettings.currentLevel + 11] = levelSettings.enemiesKilled;
-					levelSettings.lives[levelSettings.currentLevel + 11] = (int) playerOne.Lives;
-					levelSettings.experience[levelSettings.currentLevel + 11] = (int) (playerOne.Lives + levelSettings.enemiesKilled);
+					levelSettings.lives[levelSettings.currentLevel + 11] = playerOne.Lives;
+					levelSettings.experience[levelSettings.currentLevel + 11] = playerOne.Lives + levelSettings.enemiesKilled;
 				}
 				if(levelSettings.currentEnv == 4)
 				{
 					levelSettings.scores[levelSettings.currentLevel + 16] = levelSettings.enemiesKilled;
-					levelSettings.lives[levelSettings.currentLevel + 16] = (int) playerOne.Lives;
-					levelSettings.experience[levelSettings.currentLevel + 16] = (int) (playerOne.Lives + levelSettings.enemiesKilled);
+					levelSettings.lives[levelSettings.currentLevel + 16] = playerOne.Lives;
+					levelSettings.experience[levelSettings.currentLevel + 16] = playerOne.Lives + levelSettings.enemiesKilled;
 				}
 				if(levelSettings.currentEnv == 5)
 				{
 					levelSettings.scores[levelSettings.currentLevel + 22] = levelSettings.enemiesKilled;
-					levelSettings.lives[levelSettings.currentLevel + 22] = (int) playerOne.Lives;
-					levelSettings.experience[levelSettings.currentLevel + 22] = (int) (playerOne.Lives + levelSettings.enemiesKilled);
+					levelSettings.lives[levelSettings.currentLevel + 22] = playerOne.Lives;
+					levelSettings.experience[levelSettings.currentLevel + 22] = playerOne.Lives + levelSettings.enemiesKilled;
 				}
 					
 						
@@ -681,7 +681,7 @@ public class SceneController: MonoBehaviour
 		obstacles = module.useableObstacles;
 		for(int i = 0; i < module.obstacleCount; i++)
 		{				
-			if(obstacles[i].currentObstacle == null || obstacles[i].currentObstacle == null)
+			if(obstacles[i].currentObstacle == null)
 			{
 				continue;	
 			}
@@ -720,8 +720,7 @@ public class SceneController: MonoBehaviour
 	public int GetScore()
 	{
 		// maxDistance already holds two points a kill.
-		float floatScore = maxDistance;
-		return (int) floatScore;
+		return maxDistance;
 	}
 	
 	public int GetKills()

@@ -12,8 +12,7 @@ public class SoundSwitch : MonoBehaviour {
 	public CameraControl cameraController;
 	
 	void Start() {
-		System.Type scriptType = typeof(Settings);
-		levelSettings = FindObjectOfType(scriptType) as Settings;
+		levelSettings = FindObjectOfType(typeof(Settings)) as Settings;
 		// The button is hidden while muted, so its visibility must match the saved setting at
 		// start.
 		if (name == "MusicButton" && levelSettings.musicPlay == false) {

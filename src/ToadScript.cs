@@ -69,8 +69,7 @@ public class ToadScript : MonoBehaviour {
 	void Start () {
 		// The scene must contain a CharacterClass, because LookAt below reads its position without
 		// a check.
-		System.Type type = typeof(CharacterClass);
-		playerOne = FindObjectOfType(type) as CharacterClass;
+		playerOne = FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 		// Clip names must match the Animation component exactly, including "tounge" and "HIt2".
 		tongueState = animation["tounge"];
 		tongueState.speed = tongueAnimation_speed;

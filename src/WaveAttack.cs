@@ -16,8 +16,7 @@ public class WaveAttack : MonoBehaviour {
 	
 	public void Setup()
 	{
-		System.Type type = typeof(CharacterClass);
-		playerOne = FindObjectOfType(type) as CharacterClass;
+		playerOne = FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 		transform.position = source.transform.position;
 		// The target is 0.125 of the path ahead of the player, fixed when Setup is called.
 		targetOnPath = iTween.PointOnPath(playerOne.controlsPath, playerOne.pathPercent + 0.125f);

@@ -26,7 +26,7 @@ public class WaveGrapher : MonoBehaviour {
 		{
 			for (int z = 0; z < resolution; z++) 
 			{
-				Vector3 p = new Vector3((float)x * increment, 0, (float)z * increment);
+				Vector3 p = new Vector3(x * increment, 0, z * increment);
 				points[i].position = p;
 				points[i].color = new Color(0.0f, 0.0f, p.z);
 				points[i++].size = 1f;
