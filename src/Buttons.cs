@@ -1145,7 +1145,6 @@ public class Buttons : MonoBehaviour
 			{
 				locked = false;
 				button.renderer.material = mouseExit;
-				button.renderer.material = mouseExit;
 			}
 			else
 			{	

@@ -203,7 +203,7 @@ public class CameraControl : MonoBehaviour {
 					// The old player is destroyed before a fresh copy of the prefab is spawned.
 					// Because Destroy is deferred, both exist until the frame ends, and
 					// FindGameObjectWithTag("Player") may return either one in the meantime.
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -254,7 +254,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -386,7 +386,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -433,7 +433,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -473,7 +473,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -500,7 +500,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -538,7 +538,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -571,7 +571,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -603,7 +603,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -623,7 +623,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -649,7 +649,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -688,7 +688,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				
@@ -747,7 +747,7 @@ public class CameraControl : MonoBehaviour {
 				
 				// Setup mr. player in main menu
 				if(GameObject.FindGameObjectWithTag ("Player") != null){
-					Destroy((GameObject.FindGameObjectWithTag ("Player")));
+					Destroy(GameObject.FindGameObjectWithTag ("Player"));
 				}
 				Instantiate(player);
 				

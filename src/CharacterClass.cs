@@ -889,11 +889,9 @@ public class CharacterClass : MonoBehaviour
 
 			for(int i = 0; i < weaponParticles.Length; i++){
 				weaponParticles[i].particleSystem.enableEmission = true;
-				weaponParticles[i].particleSystem.enableEmission = true;
 				// weaponParticles2 is indexed with the same i as weaponParticles. When it is not
 				// empty, it must have at least as many entries.
 				if(weaponParticles2.Length != 0){
-					weaponParticles2[i].particleSystem.enableEmission = true;
 					weaponParticles2[i].particleSystem.enableEmission = true;
 				}
 			
@@ -921,10 +919,8 @@ public class CharacterClass : MonoBehaviour
 
 			for(int i = 0; i < weaponParticles.Length; i++){
 				weaponParticles[i].particleSystem.enableEmission = false;
-				weaponParticles[i].particleSystem.enableEmission = false;
 
 				if(weaponParticles2.Length != 0){
-					weaponParticles2[i].particleSystem.enableEmission = false;
 					weaponParticles2[i].particleSystem.enableEmission = false;
 				}
 			}
@@ -998,7 +994,7 @@ public class CharacterClass : MonoBehaviour
 
 		// All gameplay runs only when the current camera is named Main Camera. Any other camera
 		// falls through to the frozen branches below.
-		if((Application.loadedLevelName != "MenuScreen" && Application.loadedLevelName != "OpeningScene" && cameraControlls.GetCurrentCamera().name == "Main Camera" )){
+		if(Application.loadedLevelName != "MenuScreen" && Application.loadedLevelName != "OpeningScene" && cameraControlls.GetCurrentCamera().name == "Main Camera" ){
 			// Armor pieces are hidden once when Lives drops to 5 or less. They are never shown
 			// again in this object's lifetime.
 			if(Lives <= 5 && !armorIsHidden){
@@ -1222,7 +1218,7 @@ public class CharacterClass : MonoBehaviour
 				liftoff = false;
 			}
 			
-			if((jumping || doubleJumping))
+			if(jumping || doubleJumping)
 			{
 				if(falling)
 				{

@@ -34,11 +34,6 @@ public class EQSelection : MonoBehaviour {
 	public GameObject[] priceDisplayPlanes;
 	public Material[] priceDisplayNumbers;
 	
-	/// <summary>
-	/// Never read within this file.
-	/// </summary>
-	private static Dictionary<string, int> at;
-	
 	// Use this for initialization
 	void Start () {
 		gameSettings = FindObjectOfType(typeof(Settings)) as Settings;
@@ -104,7 +99,7 @@ public class EQSelection : MonoBehaviour {
 		ShowEquipment();
 		
 		// The database indexes items from 0 while SC.currentItem starts at 1, hence the -1.
-		if(SC.currentItemType == "Armor" && Database.IOwn(SC.currentItemType, (SC.currentItem-1)) == true) {
+		if(SC.currentItemType == "Armor" && Database.IOwn(SC.currentItemType, SC.currentItem-1) == true) {
 			armorRepair.Show();	
 		}
 		
@@ -116,7 +111,7 @@ public class EQSelection : MonoBehaviour {
 		}
 		
 		if(SC.currentItemType != "Credits" && SC.currentItemType != "Armor" && SC.currentItemType != "Skins")
-			weaponStatsBkgPlane.ShowDescription((name as string));
+			weaponStatsBkgPlane.ShowDescription(name);
 		
 		
 		if(SC.currentItemType == "Armor"){
@@ -253,11 +248,11 @@ public class EQSelection : MonoBehaviour {
 			
 			// Split the number up into it's smallest pieces
 			while (currentValue != 0) {
-				costParts.Add((currentValue % 10));
+				costParts.Add(currentValue % 10);
 				currentValue /= 10; 
 			}
 			if (costParts.Count == 0) {
-			costParts.Add((0));
+			costParts.Add(0);
 			}
 			
 			
@@ -289,53 +284,53 @@ public class EQSelection : MonoBehaviour {
 		}
 		switch (SC.currentItemType) {
 			case "Claws":
-				if ((SC.currentItem == 1))
+				if (SC.currentItem == 1)
 					gameSettings.claw1 = true;
-				if ((SC.currentItem == 2))
+				if (SC.currentItem == 2)
 					gameSettings.claw2 = true;
-				if ((SC.currentItem == 3))
+				if (SC.currentItem == 3)
 					gameSettings.claw3 = true;
-				if ((SC.currentItem == 4))
+				if (SC.currentItem == 4)
 					gameSettings.claw4 = true;
 				break;
 			case "Swords":
-				if ((SC.currentItem == 1))
+				if (SC.currentItem == 1)
 					gameSettings.swords1 = true;
-				if ((SC.currentItem == 2))
+				if (SC.currentItem == 2)
 					gameSettings.swords2 = true;
-				if ((SC.currentItem == 3))
+				if (SC.currentItem == 3)
 					gameSettings.swords3 = true;
-				if ((SC.currentItem == 4))
+				if (SC.currentItem == 4)
 					gameSettings.swords4 = true;
 				break;
 			case "Staves":
-				if ((SC.currentItem == 1))
+				if (SC.currentItem == 1)
 					gameSettings.staves1 = true;
-				if ((SC.currentItem == 2))
+				if (SC.currentItem == 2)
 					gameSettings.staves2 = true;
-				if ((SC.currentItem == 3))
+				if (SC.currentItem == 3)
 					gameSettings.staves3 = true;
-				if ((SC.currentItem == 4))
+				if (SC.currentItem == 4)
 					gameSettings.staves4 = true;
 				break;
 			case "Twins":
-				if ((SC.currentItem == 1))
+				if (SC.currentItem == 1)
 					gameSettings.twins1 = true;
-				if ((SC.currentItem == 2))
+				if (SC.currentItem == 2)
 					gameSettings.twins2 = true;
-				if ((SC.currentItem == 3))
+				if (SC.currentItem == 3)
 					gameSettings.twins3 = true;
-				if ((SC.currentItem == 4))
+				if (SC.currentItem == 4)
 					gameSettings.twins4 = true;
 				break;
 			case "Armor":
-				if ((SC.currentItem == 1))
+				if (SC.currentItem == 1)
 					gameSettings.darkArmor = true;
-				if ((SC.currentItem == 2))
+				if (SC.currentItem == 2)
 					gameSettings.dragonArmor = true;
-				if ((SC.currentItem == 3))
+				if (SC.currentItem == 3)
 					gameSettings.samuraiArmor = true;
-				if ((SC.currentItem == 4))
+				if (SC.currentItem == 4)
 					gameSettings.shadowArmor = true;
 				break;
 			case "Skins":
@@ -345,16 +340,16 @@ public class EQSelection : MonoBehaviour {
 				gameSettings.skin4 = false;
 			
 				
-				if ((SC.currentItem == 1)){
+				if (SC.currentItem == 1){
 					gameSettings.skin1 = true;
 				}
-				if ((SC.currentItem == 2)){
+				if (SC.currentItem == 2){
 					gameSettings.skin2 = true;
 				}
-				if ((SC.currentItem == 3)){
+				if (SC.currentItem == 3){
 					gameSettings.skin3 = true;
 				}
-				if ((SC.currentItem == 4)){
+				if (SC.currentItem == 4){
 					gameSettings.skin4 = true;
 				}
 				break;

@@ -70,7 +70,6 @@ public class SwitchTrigger : MonoBehaviour {
 			else
 			{
 				planeToSwitch.renderer.enabled = true;
-				planeToSwitch.renderer.enabled = true;
 				
 				// if toggle = swype, 
 				if(isSwype)
