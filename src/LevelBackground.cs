@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Sets this object's material every frame from levelTag.tag; a tag other than the five names

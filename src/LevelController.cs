@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Per-level tuning for levels 1 to 5; each getter picks the current level's set and any level that

@@ -98,18 +98,18 @@ public class ModuleController : MonoBehaviour {
 
 				int r = Random.Range(0, 4);
 
-				bool flag = false;
+				bool alreadyRemoved = false;
 
 				for (int j = 0; j < numbersUsed.Count; j++)
 				{
 					if (r == numbersUsed[j])
 					{
-						flag = true;
+						alreadyRemoved = true;
 						break;
 					}
 				}
 
-				if (!flag)
+				if (!alreadyRemoved)
 				{
 					numbersUsed.Add(r);
 
@@ -417,7 +417,7 @@ public class ModuleController : MonoBehaviour {
 			}
 			else
 			{
-				bool flag = false;
+				bool isLevelCustom = false;
 				
 				if(levelSettings.currentLevel == 1)
 				{
@@ -425,7 +425,7 @@ public class ModuleController : MonoBehaviour {
 					{
 						if(customModules1[i] == module)
 						{
-							flag = true;
+							isLevelCustom = true;
 						}
 					}
 				}
@@ -436,7 +436,7 @@ public class ModuleController : MonoBehaviour {
 					{
 						if(customModules2[i] == module)
 						{
-							flag = true;
+							isLevelCustom = true;
 						}
 					}
 				}
@@ -447,7 +447,7 @@ public class ModuleController : MonoBehaviour {
 					{
 						if(customModules3[i] == module)
 						{
-							flag = true;
+							isLevelCustom = true;
 						}
 					}
 				}
@@ -458,7 +458,7 @@ public class ModuleController : MonoBehaviour {
 					{
 						if(customModules4[i] == module)
 						{
-							flag = true;
+							isLevelCustom = true;
 						}
 					}
 				}
@@ -469,12 +469,12 @@ public class ModuleController : MonoBehaviour {
 					{
 						if(customModules5[i] == module)
 						{
-							flag = true;
+							isLevelCustom = true;
 						}
 					}
 				}
 				
-				if(flag)
+				if(isLevelCustom)
 				{
 					temp.Add(module.GetComponent<ModuleClass>());
 				}
