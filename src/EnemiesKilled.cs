@@ -138,10 +138,8 @@ public class EnemiesKilled : MonoBehaviour
 
 	public int GetKillExp()
 	{
-		int enemyExp = 0;
 		// Experience grows with enemy level: level 0 gives 2 each, level 3 gives 5 each; 2 kills
 		// at 0 and 1 at 3 give 9.
-		enemyExp = enemiesKilled [0] * 2 + enemiesKilled [1] * 3 + enemiesKilled [2] * 4 + enemiesKilled [3] * 5;
-		return enemyExp;
+		return enemiesKilled [0] * 2 + enemiesKilled [1] * 3 + enemiesKilled [2] * 4 + enemiesKilled [3] * 5;
 	}
 }
